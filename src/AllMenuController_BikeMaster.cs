@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using SimpleJSON;
 
 /// <summary>
 /// Main menu controller. The back button first closes any open popup, and only then steps back from

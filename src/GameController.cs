@@ -349,19 +349,19 @@ public class GameController : MonoBehaviour
 		if(SelectWorld_BM.selectedWorld == 1)
 		{
 			unlockedlevels  = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, 1);
-			CreateLevelButtons_BM.totalLevelsInGame = CreateLevelButtons_BM.totalLevelsInGameW1;
+			LevelButtonsCreator_BM.totalLevelsInGame = LevelButtonsCreator_BM.total_W1;
 			GSConfig.SaveMyDataSavedGames();
 		}
 		else if(SelectWorld_BM.selectedWorld == 2)
 		{
 			unlockedlevels  = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, 1);
-			CreateLevelButtons_BM.totalLevelsInGame = CreateLevelButtons_BM.totalLevelsInGameW2;
+			LevelButtonsCreator_BM.totalLevelsInGame = LevelButtonsCreator_BM.total_W2;
 		}
 		else
 		{
 			unlockedlevels = PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, 1);
 		}
-		if (unlockedlevels == LevelSelection_BikeMaster.SelectedLevel && unlockedlevels < CreateLevelButtons_BM.totalLevelsInGame && !DailyChallangePage_BM.isDailyChalLevelPlaying)
+		if (unlockedlevels == LevelSelection_BikeMaster.SelectedLevel && unlockedlevels < LevelButtonsCreator_BM.totalLevelsInGame && !DailyChallangePage_BM.isDailyChalLevelPlaying)
 		{
 			unlockedlevels ++;
 		}

@@ -3,14 +3,11 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Facebook.MiniJSON;
 using System.Text;
 using System.Net;
 using System.IO;
-using Photon;
 using UnityEngine.UI;
 using ArabicSupport;
-using Facebook;
 public class LevelParser : MonoBehaviour
 {
     string timedis;

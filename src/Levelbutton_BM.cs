@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using SimpleJSON;
 using System;
 
 public class LVO:UnityEngine.Object
@@ -47,8 +46,9 @@ public class LevelButtonsCreator_BM : MonoBehaviour
 
     private float currentLevelDistance;
 
-    int total_W1 = 30;
-    int total_W2 = 15;
+    public static int total_W1 = 30;
+    public static int total_W2 = 15;
+    public static int totalLevelsInGame;
 
     void OnEnable()
     {
