@@ -74,6 +74,7 @@ public class AllMenuController_BikeMaster : MonoBehaviour {
 			delayy=5;
 			pagePops[startwithPage].SetActive(true);
 			pagePops[startwithPage].GetComponent<Menu_BikeMaster>().Open(2.5f);
+			StartCoroutine(cameraStartUp());
 		}
 		else if(startwithPage==1)
 		{
@@ -140,6 +141,7 @@ public class AllMenuController_BikeMaster : MonoBehaviour {
 		// Incremented only after the daily bonus check, so the check sees the value read from
 		// PlayerPrefs.
 		OpenCount++;
+		PlayerPrefs.SetInt("openingtime",OpenCount);
 		OpenMyCount++;
 	}
 	void runActions ()

@@ -281,8 +281,8 @@ public class GameController : MonoBehaviour
 			{
 				PlayerPrefs.SetInt ("LevelStars"+LevelSelection_BikeMaster.SelectedLevel,StarsCollected);
 			}
-			// A fixed list of 21 zeros. The Insert below adds one more entry, and the loop starts
-			// at 1, so tstars always gets 21 comma-joined level star values after the leading "0".
+			// One zero per level plus the unused entry 0; the loop starts at 1, so tstars gets every
+			// level's star value after the leading "0".
 			var starcopy=new System.Collections.Generic.List<int>();
 			
 			starcopy.Add(0);
@@ -306,10 +306,10 @@ public class GameController : MonoBehaviour
 			starcopy.Add(0);
 			starcopy.Add(0);
 			starcopy.Add(0);
+			while(starcopy.Count<=LevelButtonsCreator_BM.totalLevelsInGame)
+				starcopy.Add(0);
 			GSConfig.stardata=starcopy;
-			// This inserts rather than overwrites, so the entries after SelectedLevel move up by
-			// one. A SelectedLevel above 21 throws here.
-			GSConfig.stardata.Insert(LevelSelection_BikeMaster.SelectedLevel, PlayerPrefs.GetInt ("LevelStars"+LevelSelection_BikeMaster.SelectedLevel));
+			GSConfig.stardata[LevelSelection_BikeMaster.SelectedLevel] = PlayerPrefs.GetInt ("LevelStars"+LevelSelection_BikeMaster.SelectedLevel);
 			GSConfig.tstars="0";
 			MonoBehaviour.print(GSConfig.stardata.Count+" cnt...");
 			if(GSConfig.stardata.Count>0)
@@ -417,15 +417,14 @@ public class GameController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Fails that arrive after the level has ended are dropped. The event is raised without a null
-	/// check, so at least one subscriber must be present.
+	/// Fails that arrive after the level has ended are dropped.
 	/// </summary>
 	public static void NotifyLevelFail()
 	{
 
 		Debug.Log("Notifying level fail..");
 		if(!isLevelCompleted)
-			levelFailEvent();
+			levelFailEvent?.Invoke();
 	}
 	
 	public static void NotifyLevelComplete(Vector3 position)
@@ -435,7 +434,7 @@ public class GameController : MonoBehaviour
 		lcEffectsPos=position+new Vector3(0,-6,0);
 		Debug.Log("pos to celebrate");
 
-		levelCompleteEvent ();
+		levelCompleteEvent?.Invoke();
 	}
 
 	/// <summary>

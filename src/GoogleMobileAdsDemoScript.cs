@@ -43,7 +43,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		}
 
     /// <summary>
-    /// Reachability alone is not enough, so a real request is made before reporting a connection.
+    /// Reachability alone decides: checkAuthentication returns before its request, which would leave
+    /// this machine.
     /// </summary>
     public   static bool HasInternetConnection()
     {
@@ -66,6 +67,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     private static bool checkAuthentication()
     {
 		
+        return Application.internetReachability != NetworkReachability.NotReachable;
         WebClient client = new WebClient();
         bool result = false;
         try
@@ -96,8 +98,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 
 	#region Admob
     /// <summary>
-    /// The rewarded-video entry point; addfor is kept in Myaddfor for the resume handler. Calls
-    /// from Update pass the default, which replaces the stored key.
+    /// The rewarded-video entry point; addfor is kept in Myaddfor for the resume handler. Update
+    /// passes the stored key again.
     /// </summary>
     public void ShowRewardBasedVideo(string addfor="null")
     {
@@ -204,7 +206,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 			if (IwantVideoNow) {
 				if (Advertisement.IsReady (zoneId)) {
 					print ("VideoLoaded Unity received");
-					ShowRewardBasedVideo ();
+					ShowRewardBasedVideo (Myaddfor);
 					IwantVideoNow = false;
 				}
 			}

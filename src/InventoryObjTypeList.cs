@@ -76,6 +76,9 @@ public class InventoryObjTypeList : MonoBehaviour
 
 	public void HideInventorySubList()
 	{
+		iTween.Stop(ListObject);
+		ListObject.transform.position=ListObject.transform.position+(Vector3.up*(Screen.width*0.5f));
+		isOpen=false;
 	}
 
 	void TestingOpened()

@@ -181,7 +181,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 		// Set before GoHome so the menu opens on page 1.
 		AllMenuController_BikeMaster.startwithPage =1;
 
-		GameController.starsCollected = 0;
+		GameController.StarsCollected = 0;
 
 		GoHome();
 

@@ -115,9 +115,11 @@ public class LevelEditorController : MonoBehaviour
 			SliderControlVertical.levelboardopened = false;
 		}
 		
-		// Adds LvlScore to the stored total; LvlScore is set only by DisplaySummary, which runs
-		// later in this method and only in LEVEL_USERS, so this adds the previous run's score or
-		// zero.
+		// In LEVEL_USERS DisplaySummary sets LvlScore, which is then added to the stored total.
+		if(Application.loadedLevelName == "LEVEL_USERS")
+		{
+			DisplaySummary();
+		}
 		TotalScore = PlayerPrefManager.getIntVal(PlayerPrefManager.totalScore,0);
 		TotalScore = TotalScore + LvlScore;
 		PlayerPrefManager.setIntVal (PlayerPrefManager.totalScore, TotalScore);
@@ -136,10 +138,6 @@ public class LevelEditorController : MonoBehaviour
 		// Sets the completed flags, which also make the finish trigger ignore later hits.
 		StopCamera ();
 		Debug.Log ("--- totalLevelUnlocked" + PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, 1));
-		if(Application.loadedLevelName == "LEVEL_USERS")
-		{
-			DisplaySummary();
-		}
 		Invoke ("RunActionsLC", gameConfigs.LcAdDelay);
 		// Finishing a level in the editor saves it to the server.
 		if ( Application.loadedLevelName == "LevelEditor" && LevelParser.mee) {
@@ -175,8 +173,7 @@ public class LevelEditorController : MonoBehaviour
     public static void NotifyLevelFail()
     {
         Debug.Log("Notifying level fail.. in level editor " + Application.loadedLevelName);
-        // Throws if no controller is enabled, because the event has no subscribers.
-        levelFailEvent();
+        levelFailEvent?.Invoke();
     }
     public static void NotifyLevelComplete(Vector3 position)
     {
@@ -185,7 +182,7 @@ public class LevelEditorController : MonoBehaviour
         
 		lcEffectsPos = position;
         Debug.Log("pos to celebrate");
-        levelCompleteEvent();
+        levelCompleteEvent?.Invoke();
     }
 
     

@@ -63,13 +63,12 @@ public class LevelParser : MonoBehaviour
     }
     public void getLevelDataAt(string id, bool local)
     {
-        // With no connection this only shows a toast; the method still goes on, so the server
-        // branch still asks for data.
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             print("no internet connection Error..");
             gameConfigs.mee.jarToast(" No Internet connection");
             loadingscreen.gameObject.SetActive(false);
+            return;
         }
         print("InterNet..?" + Application.internetReachability);
         
@@ -138,9 +137,9 @@ public class LevelParser : MonoBehaviour
 
             // Each played level code is appended after "_", so the stored string grows by one code
             // per play, repeats included.
-            string levelCode = PlayerPrefs.GetString("iplayedtheselevels", "0") +"_"+ Onelevel.Attributes.GetNamedItem("levelcode").Value;
+            string levelCode = PlayerPrefs.GetString("iplayedtheselevels", "0") +"_"+ Onelevel.DocumentElement.GetAttribute("levelcode");
             PlayerPrefs.SetString("iplayedtheselevels", levelCode);
-            PlayFabHandler.Instance.setUserPlayedDataToCloud(Onelevel.Attributes.GetNamedItem("levelcode").Value);
+            PlayFabHandler.Instance.setUserPlayedDataToCloud(Onelevel.DocumentElement.GetAttribute("levelcode"));
         }
         else
         {
@@ -187,6 +186,7 @@ public class LevelParser : MonoBehaviour
         string[] sky = lvl[0].Attributes.GetNamedItem("skyno").Value.Split('_');
         Menu.skyboxnumber = int.Parse(sky[0]);
         Menu.lvldistance = int.Parse(sky[1]);
+        Menu._playername = lvl[0].Attributes.GetNamedItem("levelname").Value;
         print("level loaded and skyno==" + Menu.skyboxnumber + " end distanceis=" + Menu.lvldistance);
         // now allnodes is an array of all your nodes.
         Debug.Log("found all objects in XMl= " + allnodes.Count);
@@ -257,6 +257,7 @@ public class LevelParser : MonoBehaviour
             }
 
             PlayerPrefs.SetInt(levelpath + "skyboxnumber", Menu.skyboxnumber);
+            PlayerPrefs.SetString(levelpath + "uname", Menu._playername);
         }
     }
 
@@ -426,6 +427,7 @@ public class LevelParser : MonoBehaviour
         }
         if (Input.GetMouseButtonDown(0))
         {
+            forerrorpop(Input.mousePosition);
         }
         if (dialychallenge)
         {
@@ -458,6 +460,7 @@ public class LevelParser : MonoBehaviour
                 }
             }
             timedis = (hou).ToString() + ":" + (min).ToString() + ":" + Mathf.Floor(sec).ToString();
+            displaytimer.text = timedis;
         }
         // The timer stops once seconds run out, and restarts whenever sec is set above zero again.
         if (sec <= 0)

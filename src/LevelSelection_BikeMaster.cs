@@ -45,9 +45,10 @@ public class LevelSelection_BikeMaster : MonoBehaviour {
         {
             Debug.Log("now ShowRate..");
             
-            if (PlayerPrefs.GetString("rated") == "false")
+            if (PlayerPrefManager.getIntVal(PlayerPrefManager.rated, 0) == 0)
             {
                 print("sam showing rating2");
+                showrating();
             }else{
                 print("sam already rated..");
             }
@@ -99,9 +100,9 @@ public class LevelSelection_BikeMaster : MonoBehaviour {
     }
     public void unlockalllevels ()
     {
-            // Both worlds are set to 20 unlocked levels; the tiles are then refreshed to show it.
-            PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 20);
-            PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 20);
+            // Every level of both worlds is unlocked; the tiles are then refreshed to show it.
+            PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 30);
+            PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 15);
             objectsType1[2].gameObject.SetActive(false);
             LevelButtonsCreator_BM.mee.RefreshTiles();
     }

@@ -53,6 +53,8 @@ public class LoadingPage : MonoBehaviour {
 		{
 			FactNum = 0;
 		}
+		Fact_text.text = Facts[FactNum];
+		FactNum++;
 		Debug.Log (FactNum+" =======================================");
 		// Static, so this counts every Start of a loading page during the session.
 		factShowingtime++;
@@ -94,6 +96,7 @@ public class LoadingPage : MonoBehaviour {
 		// the two-second wait.
 		if (!ChangeScene && _async!=null) {
 			Debug.Log ("progress : "+_async.progress);
+			_ProgressBarSlider.fillAmount = _async.progress;
 		}
 	}
 

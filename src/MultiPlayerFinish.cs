@@ -91,10 +91,11 @@ public class MultiPlayerFinish : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// GoHomeEvent is subscribed in OnEnable but not removed here.
+	/// Removes the handlers that OnEnable subscribed.
 	/// </summary>
 	void OnDisable()
 	{
+		GameConfigs2015.GoHomeEvent -= (Home);
 		GameConfigs2015.GotRematchEvent -= (GotRematchRequest);
 		ExitPageImage.BackPressedEvent -= ( Home);
 	}

@@ -192,13 +192,13 @@ public class RBike : MonoBehaviour
             Debug.Log("notify lfail to GameCOntroller");
             Invoke("NotifyLevelFail", 2f);
         }
-        else if (!GameController.isLevelCompleted)
+        else if (!LevelEditorController.isLevelCompleted)
         {
             Invoke("NotifyLevelFail", 0.5f);
         }
 
         if (SoundManager.obj)
-            if (!GameController.isLevelCompleted)
+            if (!ExitPageImage.isLevelCompleted)
                 SoundManager.obj.PlaySource2Clip(1, 0);
     }
     void NotifyLevelFail()
@@ -338,6 +338,7 @@ public class RBike : MonoBehaviour
             _horizontal = 0.0f;
             onPress = false;
         }
+        JoyStickFunction();
 
         if (_horizontal > 0)
         {
@@ -533,8 +534,6 @@ public class RBike : MonoBehaviour
     }
     public IEnumerator Addangularforce()
     {
-        // timeScale 0 is set before the loop starts.
-        Time.timeScale = 0;
         for (int i = 0; i < 100; i++)
         {
 

@@ -130,13 +130,19 @@ public class languageSetup : MonoBehaviour
 		{
 			languagesList.Add(LanguagesString[i].ToLower());
 		}
-		setLanguage(SelectedLang);
+		// A language with no column (e.g. "chinesesimplified") falls back to English.
+		if(!languagesList.Contains(SelectedLang.ToLower()))
+		{
+			SelectedLang="english";
+			PlayerPrefs.SetString("selectedLanguage",SelectedLang);
+		}
 
 
 
 		// The English dictionary is kept as well, because setLanguageText compares translated
-		// length against it.
+		// length against it; built first, as the event of setLanguage already reads it.
 		setEnglishLanguage("english");
+		setLanguage(SelectedLang);
 	
 	}
 
@@ -215,6 +221,7 @@ public class languageSetup : MonoBehaviour
 			if(localLang.ToLower() == languagesList[i])
 			{
 				index = i+1;
+				resLoadPath = languagesList[i] + "/";
 				// CurrentlangIndex is the zero-based list position, one less than index.
 				CurrentlangIndex=i;
 				GameConfigs2015.langNum = i;

@@ -69,7 +69,7 @@ namespace UnityEngine
 
 		public static void Hold(GameObject go, float seconds) { Hold(ScreenPointOf(go), seconds); }
 
-		/// A GUITexture's screen rect centre, else the position seen by Camera.main, else the screen centre.
+		/// A GUITexture's screen rect centre, else the position seen by the camera it hangs under (a UI camera's controls) or Camera.main, else the screen centre.
 		public static Vector2 ScreenPointOf(GameObject go)
 		{
 			GUITexture gt = go.GetComponent<GUITexture>();
@@ -78,7 +78,11 @@ namespace UnityEngine
 				Rect r = gt.GetScreenRect();
 				return new Vector2(r.x + r.width / 2f, r.y + r.height / 2f);
 			}
-			Camera cam = Camera.main;
+			Camera cam = null;
+			for (Transform t = go.transform; t != null && cam == null; t = t.parent)
+				cam = t.GetComponent<Camera>();
+			if (cam == null)
+				cam = Camera.main;
 			if (cam != null)
 				return cam.WorldToScreenPoint(go.transform.position);
 			return new Vector2(Screen.width / 2f, Screen.height / 2f);
