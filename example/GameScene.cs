@@ -213,7 +213,9 @@ public static class GameScene
 		bike.ragdoll_jacket = Child("RagdollJacket", bike.Hipp.transform, 0, 0.1f).AddComponent<SkinnedMeshRenderer>();
 		bike.ragdoll_pant = Child("RagdollPant", bike.Hipp.transform, 0, -0.3f).AddComponent<SkinnedMeshRenderer>();
 
-		Host.RegisterResource("UICamera(Controls)", Controls());
+		if (controlsPrefab == null)
+			controlsPrefab = Controls();
+		Host.RegisterResource("UICamera(Controls)", controlsPrefab);
 		return bike;
 	}
 
@@ -235,9 +237,7 @@ public static class GameScene
 	// joystick knob rests at x -6 (RBike.JoyStickFunction).
 	static GameObject Controls()
 	{
-		if (controlsPrefab != null)
-			Object.Destroy(controlsPrefab);
-		GameObject controls = controlsPrefab = Host.Prefab("UICamera(Controls)");
+		GameObject controls = Host.Prefab("UICamera(Controls)");
 		controls.transform.position = new Vector3(0, 0, -100);
 		controls.AddComponent<Camera>().orthographic = true;
 		Control("ForwardInput", controls.transform, 7, -3);

@@ -79,18 +79,21 @@ public static class MenuScenes
 		LevelParser parser = parserGo.AddComponent<LevelParser>();
 		Make("CountDowntimer", parserGo.transform).AddComponent<GUIText>();
 		parser.loadingscreen = Make("LoadingScreen", parserGo.transform);
-		GUITexture Gui(string name, float y)
+		// GUITextures at a viewport point, pixelInset centred on it; the update popup waits below the screen.
+		GUITexture Gui(string name, float x, float y, float w, float h)
 		{
 			GameObject g = Make(name, parserGo.transform);
-			g.transform.position = new Vector3(0.5f, y, 0);
-			return g.AddComponent<GUITexture>();
+			g.transform.position = new Vector3(x, y, 0);
+			GUITexture t = g.AddComponent<GUITexture>();
+			t.pixelInset = new Rect(-w / 2, -h / 2, w, h);
+			return t;
 		}
-		parser.preloaderScreen = Gui("PreloaderScreen", -1);
-		parser.UpdatePopup = Gui("UpdatePopup", -0.45f);
-		parser.updateBtn = Gui("UpdateButton", -0.48f);
-		parser.CloseBtn = Gui("UpdateCloseButton", -0.65f);
-		parser.publishpopup = Gui("PublishPopup", -1);
-		parser.publishpopupokbtn = Gui("PublishOkButton", -1);
+		parser.preloaderScreen = Gui("PreloaderScreen", 0.5f, -1, 1280, 720);
+		parser.UpdatePopup = Gui("UpdatePopup", 0.5f, -0.45f, 700, 300);
+		parser.updateBtn = Gui("UpdateButton", 0.4f, -0.48f, 200, 60);
+		parser.CloseBtn = Gui("UpdateCloseButton", 0.7f, -0.65f, 80, 80);
+		parser.publishpopup = Gui("PublishPopupGui", 0.5f, -1, 600, 300);
+		parser.publishpopupokbtn = Gui("PublishOkGui", 0.5f, -1, 200, 60);
 		parser.spublishStyle = new GUIStyle();
 		parser.skybox = new Material[] { new Material(), new Material(), new Material(), new Material() };
 
@@ -113,6 +116,7 @@ public static class MenuScenes
 			for (int i = 0; i < 3; i++)
 				levels.MultiPlayerWorldList[p].Levels[i] = new MultiPlayerWorlds { Level = LevelPrefab("MPWorld" + (p + 3) + "Level" + (i + 1), 60 + 20 * i), SkyBox = new Material() };
 		}
+		Make("PlayFabHandler").AddComponent<PlayFabHandler>();
 		Make("Ads").AddComponent<GoogleMobileAdsDemoScript>();
 		MultiplayerObjects.AddToSplash();
 	}
@@ -161,7 +165,6 @@ public static class MenuScenes
 		menu.loginScriptRef = Page<logInPage_BM>("LogIn", ui);
 		menu.profileScriptRef = Page<Profile_BM>("Profile", ui);
 		menu.userLevelsRef = Page<UserLevels_BM>("UserLevels", ui);
-		menu.userLevelsRef.userLevelsPop = menu.userLevelsRef.gameObject;
 		menu.createdLvlsRef = Page<CreatedLevels_BM>("CreatedLevels", ui);
 		menu.createNewLvlRef = Page<CreateNewLevel_BM>("CreateNewLevel", ui);
 		menu.downloadLevelRef = Page<DownloadLevels_BM>("DownloadLevels", ui);
@@ -198,6 +201,31 @@ public static class MenuScenes
 		Btn("MoreRacingGamesCloseButton", menu.moreRacingRef.transform, menu.moreRacingRef.Close);
 		Btn("LogInCloseButton", menu.loginScriptRef.transform, menu.loginScriptRef.Close);
 		Btn("ProfileCloseButton", menu.profileScriptRef.transform, menu.profileScriptRef.Close);
+
+		// User levels: the page's popup leads to the created, new and downloaded levels.
+		UserLevels_BM user = menu.userLevelsRef;
+		user.selectWorldRef = world;
+		user.userLevelsPop = Make("UserLevelsPop", user.transform, false);
+		CreatedLevels_BM created = menu.createdLvlsRef;
+		CreateNewLevel_BM createNew = menu.createNewLvlRef;
+		DownloadLevels_BM download = menu.downloadLevelRef;
+		created.userLevelsRef = createNew.userLevelsRef = download.userLevelsRef = user;
+		created.listParent = Make("CreatedLevelsList", created.transform);
+		created.refObj = Make("CreatedLevelIcon", created.transform, false);
+		prevCreated createdIcon = created.refObj.AddComponent<prevCreated>();
+		createdIcon.levelCodeText = Txt("Code", created.refObj.transform);
+		created.refObj.AddComponent<Button>().onClick.AddListener(createdIcon.OpenLevel);
+		download.levelCodeText = Txt("LevelCodeText", download.transform);
+		Btn("UserLevelsButton", world.transform, user.Open);
+		Btn("CreatedLevelsButton", user.userLevelsPop.transform, created.Open);
+		Btn("CreateNewLevelButton", user.userLevelsPop.transform, createNew.Open);
+		Btn("DownloadLevelsButton", user.userLevelsPop.transform, download.Open);
+		Btn("UserLevelsBackButton", user.userLevelsPop.transform, user.OpenWorldSelection);
+		Btn("CreatedLevelsBackButton", created.transform, created.Back);
+		Btn("CreateLevelButton", createNew.transform, createNew.CreateLevel);
+		Btn("CreateNewLevelBackButton", createNew.transform, createNew.Back);
+		Btn("PlayCodeButton", download.transform, download.PlayByCode);
+		Btn("DownloadLevelsBackButton", download.transform, download.Back);
 
 		// Level selection: the page turns itself on and off (objs); the tiles ride on the carousel's slider.
 		lvl.menuScriptRef = main;
