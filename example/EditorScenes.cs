@@ -118,8 +118,16 @@ public static class EditorScenes
 		Make("AccelerateControl", controls.transform).AddComponent<GUITexture>();
 		Make("BrakeControl", controls.transform).AddComponent<GUITexture>();
 		Make("conformationPage");
-		Make("scenario");
-		Make("scenario2");
+		// Two backdrops 91 apart that leapfrog as the camera passes their triggers.
+		ScenarioCamTrigger scenarios = Make("Scenarios").AddComponent<ScenarioCamTrigger>();
+		scenarios.scenario1 = Make("scenario");
+		scenarios.scenario2 = Make("scenario2");
+		scenarios.scenario2.transform.position = new Vector3(91, 0, 20);
+		scenarios.scenario1.transform.position = new Vector3(0, 0, 20);
+		scenarios.scenario1Trigger = Make("scenarioTrigger", scenarios.scenario1.transform);
+		scenarios.scenario1Trigger.transform.localPosition = new Vector3(50, 0, 0);
+		scenarios.scenario2Trigger = Make("scenario2Trigger", scenarios.scenario2.transform);
+		scenarios.scenario2Trigger.transform.localPosition = new Vector3(50, 0, 0);
 
 		// The inventory bar (one tile, cloned per object) and the sub-type strip (one tile and its clone).
 		Inventory inventory = Make("Inventory").AddComponent<Inventory>();

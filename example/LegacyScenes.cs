@@ -100,16 +100,11 @@ public static class LegacyScenes
 		leveltarget.Score = 100;
 		leveltarget.Targettime = 120;
 
-		// Scenery: an endless strip of eight track pieces, two backdrops 91 apart, a swinging jar.
+		// Scenery: an endless strip of eight track pieces, a swinging jar.
 		LoopTrack loop = Make("LoopTrack", Vector3.zero).AddComponent<LoopTrack>();
 		loop.Objects = new Transform[8];
 		for (int i = 0; i < 8; i++)
 			loop.Objects[i] = Make("Track" + (i + 1), new Vector3(-400f + 160.35f * i, -6, 5)).transform;
-		ScenarioCamTrigger scenarios = Make("Scenarios", Vector3.zero).AddComponent<ScenarioCamTrigger>();
-		scenarios.scenario1 = Make("scenario", new Vector3(0, 0, 20));
-		scenarios.scenario2 = Make("scenario2", new Vector3(91, 0, 20));
-		scenarios.scenario1Trigger = Make("scenarioTrigger", new Vector3(50, 0, 20), scenarios.scenario1.transform);
-		scenarios.scenario2Trigger = Make("scenario2Trigger", new Vector3(141, 0, 20), scenarios.scenario2.transform);
 
 		AnimObject lift = Make("AnimObject", new Vector3(10, -3, 0)).AddComponent<AnimObject>();
 		lift._animationType = AnimObject.AnimType.movement;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Game-wide events: the multiplayer race results and result-screen requests that DemoGUI receives,
-/// and the language table update. Each Notify raises its event when anything listens.
+/// and the language table update (languageSetup listens). Each Notify raises its event when anything listens.
 /// </summary>
 public class GameConfigs2015 : MonoBehaviour
 {
@@ -37,11 +37,5 @@ public class GameConfigs2015 : MonoBehaviour
 	{
 		if (GotRematchEvent != null)
 			GotRematchEvent();
-	}
-
-	public static void NotifyUpdateLangXML()
-	{
-		if (UpdateLangXMLEvent != null)
-			UpdateLangXMLEvent();
 	}
 }

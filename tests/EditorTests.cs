@@ -226,10 +226,10 @@ public class EditorTests
 		Premenu.runWithOutStop = true;
 		Host.HostMap["levels.example"] = "127.0.0.1:" + port;
 		Host.LoadScene("Splash");
-		for (int i = 0; i < 150 && Premenu.runWithOutStop; i++)
+		for (int i = 0; i < 150 && Premenu.runWithOutStop; i++) // up to 3 s of game time, 15 s of real time for the reply
 		{
 			Host.Frame();
-			Thread.Sleep(10);
+			Thread.Sleep(100);
 		}
 		Assert.False(Premenu.runWithOutStop);
 		Host.Run(5f);
