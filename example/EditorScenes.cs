@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
+using static SceneParts;
 
 // The level editor ("LevelEditor") and the play scene of user levels ("LEVEL_USERS").
 public static class EditorScenes
@@ -10,26 +10,6 @@ public static class EditorScenes
 	{
 		Host.RegisterScene("LevelEditor", () => Build(true));
 		Host.RegisterScene("LEVEL_USERS", () => Build(false));
-	}
-
-	static GameObject Make(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	static Button Btn(string name, Transform parent, UnityAction onClick)
-	{
-		Button b = Make(name, parent).AddComponent<Button>();
-		b.onClick.AddListener(onClick);
-		return b;
-	}
-
-	static Text Txt(string name, Transform parent)
-	{
-		return Make(name, parent).AddComponent<Text>();
 	}
 
 	static GameObject[] Prefabs(string name, int count)

@@ -1,6 +1,6 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
+using static SceneParts;
 
 // The play scene "Game_Main" and the bike rig that RBike reads (also built by the editor scenes).
 public static class GameScene
@@ -15,31 +15,11 @@ public static class GameScene
 		Host.RegisterScene("Game_Main", Build);
 	}
 
-	static GameObject Make(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
 	static GameObject Child(string name, Transform parent, float x, float y)
 	{
 		GameObject go = Make(name, parent);
 		go.transform.localPosition = new Vector3(x, y, 0);
 		return go;
-	}
-
-	static Button Btn(string name, Transform parent, UnityAction onClick)
-	{
-		Button b = Make(name, parent).AddComponent<Button>();
-		b.onClick.AddListener(onClick);
-		return b;
-	}
-
-	static Text Txt(string name, Transform parent)
-	{
-		return Make(name, parent).AddComponent<Text>();
 	}
 
 	// An asset made once per run (Host.Reset destroys it, then it is made again).

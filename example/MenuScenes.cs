@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
+using static SceneParts;
 
 // The splash (with the objects that live through the whole run), the main menu and the loading scene.
 public static class MenuScenes
@@ -15,29 +15,9 @@ public static class MenuScenes
 		Host.RegisterScene("Loading", BuildLoading);
 	}
 
-	static GameObject Make(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
 	static T Page<T>(string name, Transform parent, bool active = false) where T : Component
 	{
 		return Make(name, parent, active).AddComponent<T>();
-	}
-
-	static Button Btn(string name, Transform parent, UnityAction onClick)
-	{
-		Button b = Make(name, parent).AddComponent<Button>();
-		b.onClick.AddListener(onClick);
-		return b;
-	}
-
-	static Text Txt(string name, Transform parent)
-	{
-		return Make(name, parent).AddComponent<Text>();
 	}
 
 	static void Camera2D()

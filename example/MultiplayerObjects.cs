@@ -1,31 +1,11 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
+using static SceneParts;
 
 // The multiplayer parts of the scenes: the room client and sign-in holder (kept through the run),
 // the menu's multiplayer pages and, in the play scene, the opponent's bikes and the result page.
 public static class MultiplayerObjects
 {
-	static GameObject Make(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	static Button Btn(string name, Transform parent, UnityAction onClick)
-	{
-		Button b = Make(name, parent).AddComponent<Button>();
-		b.onClick.AddListener(onClick);
-		return b;
-	}
-
-	static Text Txt(string name, Transform parent)
-	{
-		return Make(name, parent).AddComponent<Text>();
-	}
-
 	public static void AddToSplash()
 	{
 		DemoGUI demo = Make("DemoGUI").AddComponent<DemoGUI>();
