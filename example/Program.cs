@@ -7,12 +7,14 @@ using UnityEngine;
 public static class Program
 {
 	static string scene = "";
+	static HashSet<string> texts = new HashSet<string>();
 
 	public static void Main(string[] args)
 	{
 		Scenes.RegisterAll();
 		Host.LoadScene(Scenes.First);
 		Run(1f);
+		texts.UnionWith(Host.ShownTexts());
 		foreach (string command in Commands(args))
 		{
 			string line = command.Trim();
@@ -30,6 +32,10 @@ public static class Program
 				Console.WriteLine(e);
 			}
 			Run(0.1f);
+			// What the command brought on screen: the texts not shown before it.
+			foreach (string text in Host.ShownTexts())
+				if (texts.Add(text))
+					Console.WriteLine("  " + text);
 		}
 	}
 

@@ -124,6 +124,19 @@ namespace UnityEngine
 		public static void RegisterResource(string path, Object asset) { Resources.Register(path, asset); }
 
 		/// A scene object by name, an active one first.
+		/// The UI texts on screen now (active objects), as "name: text".
+		public static List<string> ShownTexts()
+		{
+			List<string> shown = new List<string>();
+			foreach (GameObject go in Engine.objects)
+			{
+				UnityEngine.UI.Text t = go.destroyed || !go.activeInHierarchy ? null : go.GetComponent<UnityEngine.UI.Text>();
+				if (t != null && !string.IsNullOrEmpty(t.text))
+					shown.Add(go.name + ": " + t.text);
+			}
+			return shown;
+		}
+
 		public static GameObject Find(string name)
 		{
 			GameObject inactive = null;
