@@ -11,7 +11,7 @@ public class GSConfig
 	public static string tstars = "0";
 	public static string LeaderBoardID = "leaderboard_total_score";
 	public static string CoinsLeaderBoardID = "leaderboard_total_coins";
-	public static string SavedGameName = "BikeMasterProgress";
+	public static string SavedGameName = "progress";
 	// An achievement is unlocked once this many levels of world 1 are unlocked.
 	public static int[] achievementLevels = { 5, 10, 20, 30 };
 	public static string[] achievementIDs = { "achievement_5_levels", "achievement_10_levels", "achievement_20_levels", "achievement_30_levels" };

@@ -1,17 +1,43 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A fresh engine for each test: no objects, empty PlayerPrefs in a file of this run, the scenes registered.
+// A fresh engine for each test: no objects, empty PlayerPrefs in a file of this run, the scenes registered,
+// and the game's statics back at their first values, as at the start of the program.
 public static class World
 {
+	static Dictionary<FieldInfo, object> firstValues;
+
 	public static void Fresh()
 	{
 		Host.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
 		Host.Reset();
+		if (firstValues == null)
+		{
+			firstValues = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameController).Assembly.GetTypes())
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters)
+						firstValues[f] = Copy(f.GetValue(null));
+		}
+		foreach (KeyValuePair<FieldInfo, object> first in firstValues)
+			first.Key.SetValue(null, Copy(first.Value));
 		Scenes.RegisterAll();
+	}
+
+	// Arrays and lists are copied, so a test's changes to them don't reach the next test.
+	static object Copy(object value)
+	{
+		if (value is Array a)
+			return a.Clone();
+		if (value is IList list && value.GetType().IsGenericType)
+			return Activator.CreateInstance(value.GetType(), list);
+		return value;
 	}
 }
