@@ -22,11 +22,7 @@ public class EditorTests
 		PlayerPrefs.SetString("playfabuserName", "bob123");
 		PlayerPrefs.SetString("lastusername", "Bob");
 		Host.InternetReachable = true;
-		Premenu.runWithOutStop = true;
-		prevCreated.lvledit = GameController.isLevelCompleted = false;
-		Menu.skyboxnumber = 0;
 		Menu.lvldistance = 1;
-		MainView.allobjs.Clear();
 		Host.LoadScene("Splash");
 		Host.Frame();
 		if (scene != null)
@@ -223,7 +219,6 @@ public class EditorTests
 		});
 
 		World.Fresh();
-		Premenu.runWithOutStop = true;
 		Host.HostMap["levels.example"] = "127.0.0.1:" + port;
 		Host.LoadScene("Splash");
 		for (int i = 0; i < 150 && Premenu.runWithOutStop; i++) // up to 3 s of game time, 15 s of real time for the reply

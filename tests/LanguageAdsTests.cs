@@ -43,10 +43,6 @@ public class LanguageAdsTests
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", worldA);
-		AllMenuController_BikeMaster.startwithPage = 0;
-		GoogleMobileAdsDemoScript.rotationID = 1;
-		GoogleMobileAdsDemoScript.IwantVideoNow = GoogleMobileAdsDemoScript.VideoOpened = false;
-		gameConfigs.needAdRotationVungle = true;
 		Host.LoadScene("Splash");
 		Host.Frame();
 		Host.LoadScene("MENU_BIKEMASTER");

@@ -81,8 +81,6 @@ public class LegacyTests
 	public void HelpShowsOnlyOnTheFirstStart()
 	{
 		World.Fresh();
-		Menu_BikeMaster.IsMultiPlayer = false;
-		Help.helpshown = false;
 		Host.LoadScene("Splash");
 		Host.LoadScene("Game_Main");
 		Host.Run(2f);
@@ -122,7 +120,6 @@ public class LegacyTests
 	public void SplashLoadsTheMenuAfterFourSeconds()
 	{
 		World.Fresh();
-		Premenu.runWithOutStop = true;
 		Host.LoadScene("Splash");
 		Host.Run(3.9f);
 		Assert.Equal("Splash", Application.loadedLevelName);

@@ -12,9 +12,6 @@ public class MenuTests
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", worldA);
-		AllMenuController_BikeMaster.startwithPage = 0;
-		LevelSelection_BikeMaster.SelectedLevel = 0;
-		DailyBonus_BM.dailyBonusOpened = false;
 		Host.LoadScene("Splash");
 		Host.Frame();
 		Host.LoadScene("MENU_BIKEMASTER");

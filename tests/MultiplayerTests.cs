@@ -11,8 +11,6 @@ public class MultiplayerTests
 	static void MultiplayerPage(int coins)
 	{
 		World.Fresh();
-		AllMenuController_BikeMaster.startwithPage = 0;
-		Menu_BikeMaster.IsMultiPlayer = false;
 		GameController.savepoint = Vector3.one;
 		SelectMultiPlayerWorld.PayToPlay = new[] { 100, 1000, 5000 };
 		Host.LoadScene("Splash");

@@ -11,11 +11,6 @@ public class RideTests
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", unlocked);
-		AllMenuController_BikeMaster.startwithPage = 0;
-		LevelSelection_BikeMaster.SelectedLevel = 0;
-		Menu_BikeMaster.IsMultiPlayer = false;
-		DailyChallangePage_BM.isDailyChalLevelPlaying = false;
-		GameController.totalFails = 0;
 		GameController.savepoint = Vector3.one;
 		GameController.levelscores = (int[])GameController.fixedscores.Clone();
 		Host.LoadScene("Splash");
