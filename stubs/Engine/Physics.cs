@@ -184,22 +184,32 @@ namespace UnityEngine
 			Vector3 c = transform.position, s = transform.lossyScale, o = ray.origin, d = ray.direction;
 			float[] oc = { o.x - c.x, o.y - c.y, o.z - c.z }, dir = { d.x, d.y, d.z };
 			float[] half = { Math.Abs(size.x * s.x) / 2f, Math.Abs(size.y * s.y) / 2f, Math.Abs(size.z * s.z) / 2f };
-			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			return Slab.Cross(oc, dir, half, float.NegativeInfinity, out distance) && distance >= 0f;
+		}
+	}
+
+	static class Slab
+	{
+		/// Where a ray (origin o from the box's centre, direction d) enters a box of half sizes h, along
+		/// every axis, counting from near; false when it misses.
+		internal static bool Cross(float[] o, float[] d, float[] h, float near, out float distance)
+		{
+			float far = float.PositiveInfinity;
 			distance = 0f;
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < o.Length; i++)
 			{
-				if (Math.Abs(dir[i]) < 1e-9f)
+				if (Math.Abs(d[i]) < 1e-9f)
 				{
-					if (Math.Abs(oc[i]) > half[i])
+					if (Math.Abs(o[i]) > h[i])
 						return false;
 					continue;
 				}
-				float t1 = (-half[i] - oc[i]) / dir[i], t2 = (half[i] - oc[i]) / dir[i];
+				float t1 = (-h[i] - o[i]) / d[i], t2 = (h[i] - o[i]) / d[i];
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
 			distance = near;
-			return near >= 0f && near <= far;
+			return near <= far;
 		}
 	}
 
@@ -272,23 +282,8 @@ namespace UnityEngine
 		internal override bool Hit(Vector2 origin, Vector2 direction, out float distance)
 		{
 			Vector2 c = Center, h = Half;
-			float near = 0f, far = float.PositiveInfinity;
 			float[] o = { origin.x - c.x, origin.y - c.y }, d = { direction.x, direction.y }, half = { h.x, h.y };
-			distance = 0f;
-			for (int i = 0; i < 2; i++)
-			{
-				if (Math.Abs(d[i]) < 1e-9f)
-				{
-					if (Math.Abs(o[i]) > half[i])
-						return false;
-					continue;
-				}
-				float t1 = (-half[i] - o[i]) / d[i], t2 = (half[i] - o[i]) / d[i];
-				near = Math.Max(near, Math.Min(t1, t2));
-				far = Math.Min(far, Math.Max(t1, t2));
-			}
-			distance = near;
-			return near <= far;
+			return Slab.Cross(o, d, half, 0f, out distance);
 		}
 	}
 
