@@ -417,14 +417,15 @@ public class GameController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Fails that arrive after the level has ended are dropped.
+	/// Fails that arrive after the level has ended are dropped. The event is raised without a null
+	/// check, so at least one subscriber must be present.
 	/// </summary>
 	public static void NotifyLevelFail()
 	{
 
 		Debug.Log("Notifying level fail..");
 		if(!isLevelCompleted)
-			levelFailEvent?.Invoke();
+			levelFailEvent();
 	}
 	
 	public static void NotifyLevelComplete(Vector3 position)
@@ -434,7 +435,7 @@ public class GameController : MonoBehaviour
 		lcEffectsPos=position+new Vector3(0,-6,0);
 		Debug.Log("pos to celebrate");
 
-		levelCompleteEvent?.Invoke();
+		levelCompleteEvent ();
 	}
 
 	/// <summary>

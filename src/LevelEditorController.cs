@@ -173,7 +173,8 @@ public class LevelEditorController : MonoBehaviour
     public static void NotifyLevelFail()
     {
         Debug.Log("Notifying level fail.. in level editor " + Application.loadedLevelName);
-        levelFailEvent?.Invoke();
+        // Throws if no controller is enabled, because the event has no subscribers.
+        levelFailEvent();
     }
     public static void NotifyLevelComplete(Vector3 position)
     {
@@ -182,7 +183,7 @@ public class LevelEditorController : MonoBehaviour
         
 		lcEffectsPos = position;
         Debug.Log("pos to celebrate");
-        levelCompleteEvent?.Invoke();
+        levelCompleteEvent();
     }
 
     

@@ -63,12 +63,13 @@ public class LevelParser : MonoBehaviour
     }
     public void getLevelDataAt(string id, bool local)
     {
+        // With no connection this only shows a toast; the method still goes on, so the server
+        // branch still asks for data.
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             print("no internet connection Error..");
             gameConfigs.mee.jarToast(" No Internet connection");
             loadingscreen.gameObject.SetActive(false);
-            return;
         }
         print("InterNet..?" + Application.internetReachability);
         
