@@ -100,7 +100,7 @@ public class EditorTests
 		Open("LevelEditor");
 		Host.Tap(Host.Find("RideButton"));
 		Host.Run(0.2f);
-		RBike.obj.Exploid();
+		Host.Hold(Host.Find("LeftLean"), 2.2f);
 		Host.Run(1f);
 		Assert.False(MainView.nowinTestMode);
 		Assert.True(RBike.obj == null);

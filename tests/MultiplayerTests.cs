@@ -114,8 +114,8 @@ public class MultiplayerTests
 		other.SendBikeControl(0, 1);
 		Host.Run(1);
 		Assert.True(opponent.position.x > 5);
-		RBike.obj.Exploid();
-		Host.Run(1.2f);
+		Host.Hold(Host.Find("LeftLean"), 2.2f);
+		Host.Run(1f);
 		Assert.Equal(new Vector3(0, 2.7f, 0), RBike.obj.transform.position);
 		Assert.False(ExitPageImage.isLevelFailed);
 		other.Service();

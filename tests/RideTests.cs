@@ -86,8 +86,8 @@ public class RideTests
 	{
 		Ride(1);
 		GameController.levelscores[0] = 550;
-		Put("Rock", 12, false);
-		Throttle(1);
+		// Leaning back spins the bike over until the rider's body meets the ground.
+		Host.Hold(Host.Find("LeftLean"), 2.2f);
 		Assert.True(Menu_BikeMaster.goingtoFail);
 		Assert.False(Shown("LevelFail"));
 		Host.Run(2.5f);

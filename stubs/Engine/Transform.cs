@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: Transform (hierarchy; positions translate through the parents, rotations compose).
+// Part of the Unity engine stand-in: Transform (hierarchy; a child's position is scaled, turned and moved by its parents, rotations compose).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -17,8 +17,16 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentT == null ? localPos : parentT.position + localPos; }
-			set { localPos = parentT == null ? value : value - parentT.position; }
+			get { return parentT == null ? localPos : parentT.position + parentT.rotation * Scale(localPos, parentT.lossyScale, false); }
+			set { localPos = parentT == null ? value : Scale(Quaternion.Inverse(parentT.rotation) * (value - parentT.position), parentT.lossyScale, true); }
+		}
+
+		/// v times s (or divided by it, a zero scale giving zero), component by component.
+		static Vector3 Scale(Vector3 v, Vector3 s, bool divide)
+		{
+			if (divide)
+				return new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z);
+			return new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
 		}
 
 		public Quaternion rotation
