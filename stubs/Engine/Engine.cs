@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal static AsyncOperation pendingLoad;
 		internal static bool building;
 		static double fixedDue;
-		static int frame;
+		internal static int frame;
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		/// An instance method of that name and parameter count, private or public, here or in a base class.
@@ -304,7 +304,7 @@ namespace UnityEngine
 			}
 			objects.RemoveAll(g => g.destroyed);
 			AsyncOperation load = pendingLoad;
-			if (load != null && load.allowSceneActivation)
+			if (load != null && load.allowSceneActivation && load.frame <= frame)
 			{
 				pendingLoad = null;
 				Load(load.scene);
@@ -436,6 +436,7 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string scene;
+		internal int frame; // the frame at whose end the scene may change
 		public bool allowSceneActivation { get; set; } = true;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }

@@ -52,7 +52,12 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 
 		/// Loads at the end of the frame.
-		public static void LoadLevel(string name) { LoadLevelAsync(name); }
+		public static void LoadLevel(string name)
+		{
+			AsyncOperation load = LoadLevelAsync(name);
+			if (load != null)
+				load.frame = Engine.frame;
+		}
 
 		public static void LoadLevel(int index)
 		{
@@ -62,6 +67,7 @@ namespace UnityEngine
 				Debug.LogError("Scene #" + index + " couldn't be loaded because it has not been added to the build settings");
 		}
 
+		/// Takes a frame: the scene changes at the end of the next one; its progress is readable between.
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			if (Engine.SceneIndex(name) < 0)
@@ -69,7 +75,7 @@ namespace UnityEngine
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
 				return null;
 			}
-			Engine.pendingLoad = new AsyncOperation { scene = name };
+			Engine.pendingLoad = new AsyncOperation { scene = name, frame = Engine.frame + 1 };
 			return Engine.pendingLoad;
 		}
 
