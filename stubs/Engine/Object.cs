@@ -68,7 +68,7 @@ namespace UnityEngine
 				go.kept = true;
 		}
 
-		/// Copies the hierarchy, clones the components field by field, then points references into
+		/// Copies the hierarchy, clones the components as Unity serializes them, then points references into
 		/// the original hierarchy at the copy's own parts.
 		static void Clone(GameObject original, Dictionary<Object, Object> map, Vector3? position, Quaternion? rotation)
 		{
@@ -104,6 +104,7 @@ namespace UnityEngine
 				if (c is Transform)
 					continue;
 				Component copy = (Component)c.MemberwiseClone();
+				Unserialized(copy);
 				copy.Revive(g);
 				g.components.Add(copy);
 				map[c] = copy;
@@ -111,6 +112,20 @@ namespace UnityEngine
 			foreach (Transform child in src.transform.children)
 				Copy(child.gameObject, t, map);
 			return g;
+		}
+
+		/// A game script's fields that Unity does not serialize (neither public nor [SerializeField], or
+		/// [NonSerialized]) start as a new instance has them; engine components keep their whole state.
+		static void Unserialized(Component copy)
+		{
+			Component fresh = null;
+			for (Type t = copy.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.IsPublic ? f.IsNotSerialized : !f.IsDefined(typeof(SerializeField)))
+					{
+						fresh = fresh ?? (Component)Activator.CreateInstance(copy.GetType(), true);
+						f.SetValue(copy, f.GetValue(fresh));
+					}
 		}
 
 		static void Remap(Component c, Dictionary<Object, Object> map)
