@@ -9,6 +9,7 @@ namespace PlayFab
 {
 	public static class PlayFabClient
 	{
+		/// The backend that every player folder on this machine reaches; tests name a file of their own.
 		public static string DataFile = Path.Combine(Path.GetTempPath(), "playfab-standin.json");
 		static Dictionary<string, string> store;
 

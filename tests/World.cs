@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A fresh engine for each test: no objects, empty PlayerPrefs in a file of this run, the scenes registered,
+// A fresh engine for each test: no objects, empty PlayerPrefs and level backend in files of this run, the scenes registered,
 // and the game's statics back at their first values, as at the start of the program.
 public static class World
 {
@@ -17,6 +17,7 @@ public static class World
 	public static void Fresh()
 	{
 		Host.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
+		PlayFab.PlayFabClient.DataFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".playfab.json");
 		Host.Reset();
 		if (firstValues == null)
 		{
