@@ -43,8 +43,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		}
 
     /// <summary>
-    /// Reachability alone decides: checkAuthentication returns before its request, which would leave
-    /// this machine.
+    /// Reachability alone is not enough, so a real request is made before reporting a connection.
     /// </summary>
     public   static bool HasInternetConnection()
     {
@@ -67,7 +66,6 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     private static bool checkAuthentication()
     {
 		
-        return Application.internetReachability != NetworkReachability.NotReachable;
         WebClient client = new WebClient();
         bool result = false;
         try

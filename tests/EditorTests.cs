@@ -1,10 +1,6 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using PlayFab;
 using UnityEngine;
 using Xunit;
@@ -203,29 +199,13 @@ public class EditorTests
 	[Fact]
 	public void AnotherVersionShowsTheUpdatePopupAndHoldsTheSplash()
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		using HttpListener server = new HttpListener();
-		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		server.Start();
-		Task.Run(() =>
-		{
-			HttpListenerContext c = server.GetContext();
-			byte[] reply = Encoding.UTF8.GetBytes("22");
-			c.Response.OutputStream.Write(reply, 0, reply.Length);
-			c.Response.Close();
-		});
-
 		World.Fresh();
-		Host.HostMap["levels.example"] = "127.0.0.1:" + port;
+		WebServer.Version = "22";
+		WebServer.Serve("levels.example");
 		Host.LoadScene("Splash");
-		for (int i = 0; i < 150 && Premenu.runWithOutStop; i++) // up to 3 s of game time, 15 s of real time for the reply
-		{
-			Host.Frame();
-			Thread.Sleep(100);
-		}
+		Host.Frame();
+		SpinWait.SpinUntil(() => Host.RequestsOut == 0, 15000); // the reply takes real time
+		Host.Frame();
 		Assert.False(Premenu.runWithOutStop);
 		Host.Run(5f);
 		Assert.Equal("Splash", Application.loadedLevelName);

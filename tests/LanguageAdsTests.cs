@@ -47,7 +47,9 @@ public class LanguageAdsTests
 		Host.Frame();
 		Host.LoadScene("MENU_BIKEMASTER");
 		Host.Frame();
+		// Online: the stand-in answers the connection check on this machine.
 		Host.InternetReachable = true;
+		WebServer.Serve();
 		return GoogleMobileAdsDemoScript.mee;
 	}
 

@@ -30,6 +30,7 @@ namespace UnityEngine
 				Finish(null, "Cannot resolve destination host: " + uri.Host + " (only this machine is reachable)");
 				return;
 			}
+			System.Threading.Interlocked.Increment(ref Host.RequestsOut);
 			Task.Run(() => Get(uri));
 		}
 
@@ -47,6 +48,7 @@ namespace UnityEngine
 			{
 				Finish(null, e.InnerException != null ? e.InnerException.Message : e.Message);
 			}
+			System.Threading.Interlocked.Decrement(ref Host.RequestsOut);
 		}
 
 		void Finish(string text, string error)

@@ -11,6 +11,8 @@ namespace UnityEngine
 		public static bool InternetReachable;
 		public static Dictionary<string, string> HostMap = new Dictionary<string, string>();
 		public static float FrameTime = 0.02f;
+		/// WWW requests not yet answered: a reply takes real time, which the start's frames keep to meanwhile.
+		public static int RequestsOut;
 
 		/// Raised by Reset, so that stand-ins of services can clear their settings.
 		public static event Action Resetting;
