@@ -172,6 +172,7 @@ public static class MenuScenes
 		Btn("SettingsBackButton", settings.transform, settings.OpenMenu);
 		Btn("DailyChallengeBackButton", daily.transform, daily.OpenMenu);
 		Btn("StoreCloseButton", menu.storepageScriptRef.transform, menu.storepageScriptRef.Close);
+		Btn("StoreVideoButton", menu.storepageScriptRef.transform, () => GoogleMobileAdsDemoScript.mee.ShowRewardBasedVideo("1000coins"));
 		Btn("RateButton", menu.rateScriptRef.transform, menu.rateScriptRef.RateNow);
 		Btn("RateCloseButton", menu.rateScriptRef.transform, menu.rateScriptRef.Close);
 		Btn("ShareButton", menu.shareRef.transform, menu.shareRef.ShareNow);
