@@ -121,7 +121,7 @@ namespace UnityEngine
 			Component fresh = null;
 			for (Type t = copy.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.IsPublic ? f.IsNotSerialized : !f.IsDefined(typeof(SerializeField)))
+					if (f.IsPublic ? f.IsDefined(typeof(NonSerializedAttribute)) : !f.IsDefined(typeof(SerializeField)))
 					{
 						fresh = fresh ?? (Component)Activator.CreateInstance(copy.GetType(), true);
 						f.SetValue(copy, f.GetValue(fresh));
