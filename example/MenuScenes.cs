@@ -30,8 +30,9 @@ public static class MenuScenes
 		c.orthographicSize = 5;
 	}
 
-	// A level prefab: ground and, finishX ahead of the start, the finish line.
-	public static GameObject LevelPrefab(string name, float finishX)
+	// A level prefab: ground, a checkpoint halfway, looping scenery and, finishX ahead of the start, the finish line;
+	// padX > 0 puts a bounce pad there (the stand-in has no gravity: the bike it launches does not come down).
+	public static GameObject LevelPrefab(string name, float finishX, float padX = 0)
 	{
 		GameObject level = Host.Prefab(name);
 		GameObject ground = Make("Ground", level.transform);
@@ -43,7 +44,45 @@ public static class MenuScenes
 		finish.transform.localScale = new Vector3(1, 10, 1);
 		finish.AddComponent<BoxCollider2D>().isTrigger = true;
 		finish.AddComponent<LevelFinishTrigger>();
+		Trigger("Checkpoint", level.transform, finishX / 2).AddComponent<triggercheck>();
+		if (padX > 0)
+		{
+			GameObject pad = Make("BouncePad", level.transform);
+			GameObject body = Make("PadBody", pad.transform);
+			body.transform.position = new Vector3(padX, -0.5f, 0);
+			body.AddComponent<Rigidbody2D>();
+			body.AddComponent<Bounceobj>();
+			Trigger("PadTrigger", pad.transform, padX).AddComponent<Checktriggeraction>();
+		}
+
+		// Scenery: an endless strip of eight pieces, a lift and a swinging jar.
+		LoopTrack loop = Make("LoopTrack", level.transform).AddComponent<LoopTrack>();
+		loop.Objects = new Transform[8];
+		for (int i = 0; i < 8; i++)
+		{
+			loop.Objects[i] = Make("Track" + (i + 1), loop.transform).transform;
+			loop.Objects[i].position = new Vector3(-400f + 160.35f * i, -6, 5);
+		}
+		AnimObject lift = Make("AnimObject", level.transform).AddComponent<AnimObject>();
+		lift.transform.position = new Vector3(finishX / 2, -3, 5);
+		lift._animationType = AnimObject.AnimType.movement;
+		lift.direction = AnimObject.Direction.y;
+		lift.Value = 2;
+		lift._time = 1;
+		RopeJarAnimScript jar = Make("RopeJar", level.transform).AddComponent<RopeJarAnimScript>();
+		jar.transform.position = new Vector3(finishX / 2, 5, 5);
+		jar.axis = "z";
 		return level;
+	}
+
+	// A trigger across the track at x.
+	static GameObject Trigger(string name, Transform level, float x)
+	{
+		GameObject go = Make(name, level);
+		go.transform.position = new Vector3(x, 0, 0);
+		go.transform.localScale = new Vector3(1, 10, 1);
+		go.AddComponent<BoxCollider2D>().isTrigger = true;
+		return go;
 	}
 
 	static void BuildSplash()

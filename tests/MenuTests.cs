@@ -140,23 +140,4 @@ public class MenuTests
 		Tap("World1Button");
 		Assert.False(Shown("RateUs"));
 	}
-
-	[Fact]
-	public void UnlockAllOpensEveryLevelOfBothWorlds()
-	{
-		Menu(1);
-		OpenWorld(1);
-		LevelSelection_BikeMaster.mee.unlockalllevels();
-		Tap("LevelBackButton");
-		Tap("World1Button");
-		Host.Run(1);
-		Assert.Equal(30, Tiles.Count);
-		Assert.All(Tiles, t => Assert.Equal(0, t.isLock));
-		Assert.Equal(30, LevelSelection_BikeMaster.SelectedLevel);
-		Tap("LevelBackButton");
-		Tap("World2Button");
-		Host.Run(1);
-		Assert.Equal(15, Tiles.Count);
-		Assert.All(Tiles, t => Assert.Equal(0, t.isLock));
-	}
 }

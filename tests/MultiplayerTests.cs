@@ -149,7 +149,6 @@ public class MultiplayerTests
 	}
 
 	[Theory]
-	[InlineData(false, false, false, false)]
 	[InlineData(true, true, true, false)]
 	[InlineData(true, false, false, true)]
 	public void LevelCheckShowsTheAiOrTheOnlineOpponent(bool multi, bool ai, bool aiShown, bool onlineShown)

@@ -6,8 +6,8 @@ using Xunit;
 // Riding a level of world 1: throttle to the finish, crashes, checkpoints, the result pages, exit and pause.
 public class RideTests
 {
-	// From the splash and the menu into the highest open level of world 1 (world, tile, play).
-	static void Ride(int unlocked)
+	// From the splash and the menu into the highest open level of world 1, or of world 2 (world, tile, play).
+	static void Ride(int unlocked, int world = 1)
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", unlocked);
@@ -18,7 +18,7 @@ public class RideTests
 		Host.LoadScene("MENU_BIKEMASTER");
 		Host.Frame();
 		Tap("MenuPlayButton");
-		Tap("World1Button");
+		Tap("World" + world + "Button");
 		Host.Run(1);
 		Tap("PlayButton");
 		Tap("UpgradePlayButton");
@@ -108,10 +108,9 @@ public class RideTests
 	{
 		Ride(1);
 		GoogleMobileAdsDemoScript.rotationID = 1;
-		Put("SavePoint", 10, true).AddComponent<triggercheck>();
-		Put("Rock", 20, false);
+		Put("Rock", 30, false);
 		Throttle(1.5f);
-		Assert.Equal(new Vector3(10, 0, 0), GameController.savepoint);
+		Assert.Equal(new Vector3(20, 0, 0), GameController.savepoint);
 		Host.Run(2.5f);
 		Assert.True(Shown("WatchVideo"));
 		Assert.False(Shown("LevelFail"));
@@ -122,7 +121,7 @@ public class RideTests
 		Host.Pause();
 		Host.Resume();
 		Host.Run(0.5f);
-		Assert.Equal(new Vector3(10, 0, 0), RBike.obj.transform.parent.position);
+		Assert.Equal(new Vector3(20, 0, 0), RBike.obj.transform.parent.position);
 		Assert.Equal(1f, Time.timeScale);
 		Throttle(2);
 		Assert.True(GameController.isLevelCompleted);
@@ -183,14 +182,7 @@ public class RideTests
 	[Fact]
 	public void BouncePadLaunchesTheBikeWithoutStoppingTime()
 	{
-		Ride(1);
-		GameObject pad = new GameObject("BouncePad");
-		pad.transform.position = new Vector3(10, 0, 0);
-		new GameObject("Pad").transform.parent = pad.transform;
-		pad.transform.GetChild(0).gameObject.AddComponent<Bounceobj>();
-		GameObject trigger = Put("PadTrigger", 10, true);
-		trigger.AddComponent<Checktriggeraction>();
-		trigger.transform.parent = pad.transform;
+		Ride(1, 2);
 		Throttle(1);
 		Host.Run(1.5f);
 		Assert.Equal(1f, Time.timeScale);
