@@ -48,7 +48,7 @@ public static class GameScene
 		for (int i = 0; i < 15; i++)
 		{
 			int n = i;
-			levels.levels_w2[i] = Asset(world2Levels, i, () => MenuScenes.LevelPrefab("W2Level" + (n + 1), 45 + 5 * n, n == 0 ? 10 : 0));
+			levels.levels_w2[i] = Asset(world2Levels, i, () => MenuScenes.LevelPrefab("W2Level" + (n + 1), 45 + 5 * n));
 		}
 
 		SoundManager sound = Make("SoundManager").AddComponent<SoundManager>();

@@ -31,7 +31,8 @@ public static class MenuScenes
 	}
 
 	// A level prefab: ground, a checkpoint halfway, looping scenery and, finishX ahead of the start, the finish line;
-	// padX > 0 puts a bounce pad there (the stand-in has no gravity: the bike it launches does not come down).
+	// padX other than 0 puts a bounce pad there. The stand-in has no gravity, so a bike the pad launches does not
+	// come down: level 1 has its pad behind the start (reversing reaches it), off the way to the finish.
 	public static GameObject LevelPrefab(string name, float finishX, float padX = 0)
 	{
 		GameObject level = Host.Prefab(name);
@@ -45,7 +46,7 @@ public static class MenuScenes
 		finish.AddComponent<BoxCollider2D>().isTrigger = true;
 		finish.AddComponent<LevelFinishTrigger>();
 		Trigger("Checkpoint", level.transform, finishX / 2).AddComponent<triggercheck>();
-		if (padX > 0)
+		if (padX != 0)
 		{
 			GameObject pad = Make("BouncePad", level.transform);
 			GameObject body = Make("PadBody", pad.transform);
@@ -127,7 +128,7 @@ public static class MenuScenes
 		Levls_obj levels = configs.level_container.AddComponent<Levls_obj>();
 		levels.Levelsdata = new GameObject[30];
 		for (int i = 0; i < 30; i++)
-			levels.Levelsdata[i] = LevelPrefab("W1Level" + (i + 1), 40 + 5 * i);
+			levels.Levelsdata[i] = LevelPrefab("W1Level" + (i + 1), 40 + 5 * i, i == 0 ? -10 : 0);
 		levels.MultiPlayerWorldList = new MultiPlayerPackage[3];
 		for (int p = 0; p < 3; p++)
 		{
@@ -199,6 +200,18 @@ public static class MenuScenes
 		like.menuScriptRef = main;
 		like.objectsType1 = like.objectsType2 = like.objectsType3 = new GameObject[0];
 		Btn("LikeUsButton", main.transform, like.Open);
+		// The menu's buttons to pages that have no opener of their own: as a scene's button, they show the
+		// page and, for a full page, hide the menu.
+		void Opens(string button, Component page, bool full)
+		{
+			Btn(button, main.transform, () => { main.gameObject.SetActive(!full); page.gameObject.SetActive(true); });
+		}
+		Opens("SettingsButton", settings, true);
+		Opens("DailyChallengeButton", daily, true);
+		Opens("ProfileButton", menu.profileScriptRef, false);
+		Opens("LogInButton", menu.loginScriptRef, false);
+		Opens("DiscountButton", menu.discountRef, false);
+		Opens("MoreRacingGamesButton", menu.moreRacingRef, false);
 		Btn("LikeButton", like.transform, like.LikeUs);
 		Btn("LikeUsBackButton", like.transform, like.OpenMenu);
 		Btn("World1Button", world.transform, () => world.SelectWorld(1));
@@ -208,9 +221,12 @@ public static class MenuScenes
 		Btn("WorldBackButton", world.transform, world.OpenMenu);
 		Btn("UpgradePlayButton", upgrade.transform, upgrade.Play);
 		Btn("UpgradeBackButton", upgrade.transform, upgrade.OpenLvlSelection);
+		Btn("UpgradeVideoButton", upgrade.transform, () => GoogleMobileAdsDemoScript.mee.ShowRewardBasedVideo("bikeUnlock"));
 		Btn("SettingsBackButton", settings.transform, settings.OpenMenu);
 		Btn("DailyChallengeBackButton", daily.transform, daily.OpenMenu);
+		Btn("DailyChallengePlayButton", daily.transform, daily.Play);
 		Btn("StoreCloseButton", menu.storepageScriptRef.transform, menu.storepageScriptRef.Close);
+		Btn("StoreVideoButton", menu.storepageScriptRef.transform, () => GoogleMobileAdsDemoScript.mee.ShowRewardBasedVideo("1000coins"));
 		Btn("RateButton", menu.rateScriptRef.transform, menu.rateScriptRef.RateNow);
 		Btn("RateCloseButton", menu.rateScriptRef.transform, menu.rateScriptRef.Close);
 		Btn("ShareButton", menu.shareRef.transform, menu.shareRef.ShareNow);
@@ -288,8 +304,8 @@ public static class MenuScenes
 		list.aa = new Sprite[6];
 		list.myColor = new Color[20];
 		list.refObj = Make("DownloadedLevelIcon", list.transform, false);
-		list.refObj.AddComponent<Button>();
 		prevDonloaded icon = list.refObj.AddComponent<prevDonloaded>();
+		list.refObj.AddComponent<Button>().onClick.AddListener(icon.PlayLevel);
 		icon.myLvlGui = list.refObj.AddComponent<Image>();
 		icon.downloadlvlcodetext = Txt("Code", list.refObj.transform);
 

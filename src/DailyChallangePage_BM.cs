@@ -13,4 +13,19 @@ public class DailyChallangePage_BM : MonoBehaviour
 		gameObject.SetActive(false);
 		menuScriptRef.Open(0);
 	}
+
+	/// <summary>
+	/// Plays the day's level of world 1 (day of the year, counted round the world's levels); it pays
+	/// 1000 coins and unlocks nothing, and LevelParser starts the 24-hour countdown.
+	/// </summary>
+	public void Play()
+	{
+		isDailyChalLevelPlaying = true;
+		LevelParser.dialychallenge = true;
+		SelectWorld_BM.selectedWorld = 1;
+		LevelSelection_BikeMaster.SelectedLevel = (System.DateTime.Now.DayOfYear - 1) % LevelButtonsCreator_BM.total_W1 + 1;
+		Debug.Log("daily challenge level " + LevelSelection_BikeMaster.SelectedLevel);
+		LevelsManager.levelToLoad = LevelSelection_BikeMaster.SelectedLevel - 1;
+		loading.LoadTheLevel("Game_Main");
+	}
 }

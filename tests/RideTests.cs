@@ -6,8 +6,8 @@ using Xunit;
 // Riding a level of world 1: throttle to the finish, crashes, checkpoints, the result pages, exit and pause.
 public class RideTests
 {
-	// From the splash and the menu into the highest open level of world 1, or of world 2 (world, tile, play).
-	static void Ride(int unlocked, int world = 1)
+	// From the splash and the menu into the highest open level of world 1 (world, tile, play).
+	static void Ride(int unlocked)
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", unlocked);
@@ -18,7 +18,7 @@ public class RideTests
 		Host.LoadScene("MENU_BIKEMASTER");
 		Host.Frame();
 		Tap("MenuPlayButton");
-		Tap("World" + world + "Button");
+		Tap("World1Button");
 		Host.Run(1);
 		Tap("PlayButton");
 		Tap("UpgradePlayButton");
@@ -64,6 +64,29 @@ public class RideTests
 		Assert.Contains(GoogleAnalytics.Events, e => e.category == "InLevelcomplete" && e.action == "3");
 		Host.Run(2);
 		Assert.True(Shown("LevelComplete"));
+	}
+
+	[Fact]
+	public void DailyChallengeWinPaysAThousandAndUnlocksNothing()
+	{
+		World.Fresh();
+		int level = (System.DateTime.Now.DayOfYear - 1) % 30 + 1;
+		PlayerPrefs.SetInt("levelsUnlocked_WA", level);
+		Host.LoadScene("Splash");
+		Host.Frame();
+		Host.LoadScene("MENU_BIKEMASTER");
+		Host.Frame();
+		Tap("DailyChallengeButton");
+		Tap("DailyChallengePlayButton");
+		Host.Run(3);
+		Assert.Equal(level, LevelSelection_BikeMaster.SelectedLevel);
+		int coins = StoreManager.GetCoins() + GameController.levelscores[level - 1];
+		Throttle(7);
+		Host.Run(1);
+		Assert.True(Shown("DailyChallengeReward"));
+		Assert.Equal("1000", Text("RewardText"));
+		Assert.Equal(coins + 1000, StoreManager.GetCoins());
+		Assert.Equal(level, PlayerPrefs.GetInt("levelsUnlocked_WA"));
 	}
 
 	[Fact]
@@ -182,8 +205,8 @@ public class RideTests
 	[Fact]
 	public void BouncePadLaunchesTheBikeWithoutStoppingTime()
 	{
-		Ride(1, 2);
-		Throttle(1);
+		Ride(1);
+		Host.Hold(Host.Find("BackwardInput"), 1);
 		Host.Run(1.5f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(RBike.obj.GetComponent<Rigidbody2D>().velocity.y > 0);
