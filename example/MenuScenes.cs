@@ -150,6 +150,8 @@ public static class MenuScenes
 		exit.menuScriptRef = menu;
 		exit.editorExitPop = Make("ExitPop", exit.transform, false);
 		GameObject title = Make("Title", ui, false);
+		title.AddComponent<SpriteRenderer>();
+		title.AddComponent<setLanguageImg>().imgName = "";
 		menu.titleObjs = new[] { title };
 		menu.objectsType1 = new GameObject[0];
 		menu.objectsType2 = new GameObject[0];
@@ -193,8 +195,8 @@ public static class MenuScenes
 		menu.pagePops = new[] { main.gameObject, world.gameObject, lvl.gameObject, upgrade.gameObject, settings.gameObject, daily.gameObject, menu.userLevelsRef.gameObject, menu.multiplayerWorldSelectRef.gameObject };
 
 		// Buttons of the menu, its pages and popups.
-		Btn("MenuPlayButton", main.transform, main.OpenLevelSelection);
-		Btn("StoreButton", main.transform, menu.OpenStore);
+		Label("play", Btn("MenuPlayButton", main.transform, main.OpenLevelSelection));
+		Label("store", Btn("StoreButton", main.transform, menu.OpenStore));
 		Btn("MoreGamesButton", main.transform, Make("MoreGames", main.transform).AddComponent<Moregamesbtn>().MoreGames);
 		LikeUs_BM like = Page<LikeUs_BM>("LikeUs", ui);
 		like.menuScriptRef = main;
@@ -202,11 +204,11 @@ public static class MenuScenes
 		Btn("LikeUsButton", main.transform, like.Open);
 		// The menu's buttons to pages that have no opener of their own: as a scene's button, they show the
 		// page and, for a full page, hide the menu.
-		void Opens(string button, Component page, bool full)
+		Button Opens(string button, Component page, bool full)
 		{
-			Btn(button, main.transform, () => { main.gameObject.SetActive(!full); page.gameObject.SetActive(true); });
+			return Btn(button, main.transform, () => { main.gameObject.SetActive(!full); page.gameObject.SetActive(true); });
 		}
-		Opens("SettingsButton", settings, true);
+		Label("settings", Opens("SettingsButton", settings, true));
 		Opens("DailyChallengeButton", daily, true);
 		Opens("ProfileButton", menu.profileScriptRef, false);
 		Opens("LogInButton", menu.loginScriptRef, false);
@@ -311,6 +313,17 @@ public static class MenuScenes
 
 		Make("Ads").AddComponent<GoogleMobileAdsDemoScript>();
 		MultiplayerObjects.AddToMenu(menu);
+	}
+
+	// A button's label in the chosen language: the table's key, the size it is laid out for.
+	static void Label(string key, Button button)
+	{
+		GameObject label = Make(char.ToUpper(key[0]) + key.Substring(1) + "Label", button.transform, false);
+		label.AddComponent<Text>();
+		setLanguageText text = label.AddComponent<setLanguageText>();
+		text.txtAttribute = key;
+		text.txtFontSize = 40;
+		label.SetActive(true);
 	}
 
 	static void BuildLoading()

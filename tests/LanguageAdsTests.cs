@@ -34,9 +34,12 @@ public class LanguageAdsTests
 		return c;
 	}
 
-	static Text Label(string key)
+	// The menu's label of a table key (its button's text).
+	static Text Label(string name)
 	{
-		return Make<Text, setLanguageText>(key, t => t.txtFontSize = 40).GetComponent<Text>();
+		Host.LoadScene("MENU_BIKEMASTER");
+		Host.Run(0.2f);
+		return Host.Find(name).GetComponent<Text>();
 	}
 
 	static GoogleMobileAdsDemoScript Menu(int worldA = 1)
@@ -73,16 +76,16 @@ public class LanguageAdsTests
 	public void StoredLanguageSetsTextsAndFontsThenFrenchIsChosen()
 	{
 		languageSetup lang = Splash("german");
-		Text winner = Label("winner");
-		Assert.Equal("Gewinner", winner.text);
-		// Column 8: the later-column font; longer than the English "Winner": 40 * 6 / 8 + 5.
-		Assert.Same(lang.LanguageFonts[2], winner.font);
-		Assert.Equal(35, winner.fontSize);
+		Text settings = Label("SettingsLabel");
+		Assert.Equal("Einstellungen", settings.text);
+		// Column 8: the later-column font; longer than the English "Settings": 40 * 8 / 13 + 5.
+		Assert.Same(lang.LanguageFonts[2], settings.font);
+		Assert.Equal(29, settings.fontSize);
 		lang.setLanguage("French");
 		Assert.Equal(1, languageSetup.CurrentlangIndex);
-		Assert.Equal("Gagnant", winner.text);
-		Assert.Same(lang.LanguageFonts[1], winner.font);
-		Assert.Equal(39, winner.fontSize);
+		Assert.Equal("Paramètres", settings.text);
+		Assert.Same(lang.LanguageFonts[1], settings.font);
+		Assert.Equal(37, settings.fontSize);
 	}
 
 	[Fact]
@@ -92,7 +95,7 @@ public class LanguageAdsTests
 		Assert.Equal("english", PlayerPrefs.GetString("selectedLanguage"));
 		Assert.Equal("Tap\nto\nride", lang.getNsetText("HowTo"));
 		Assert.Equal("", lang.getNsetText("nosuchkey"));
-		Text play = Label("play");
+		Text play = Label("PlayLabel");
 		Assert.Equal("Play", play.text);
 		lang.setLanguage("klingon");
 		Assert.Equal("Play", play.text);
@@ -103,12 +106,16 @@ public class LanguageAdsTests
 	public void SpriteFollowsTheLanguageFolder()
 	{
 		languageSetup lang = Splash("english");
-		SpriteRenderer play = Make<SpriteRenderer, setLanguageImg>("Play", i => i.imgName = "").GetComponent<SpriteRenderer>();
-		Assert.Equal("Play", play.sprite.name);
+		Label("PlayLabel");
+		SpriteRenderer title = Host.Find("Title").GetComponent<SpriteRenderer>();
+		Sprite english = title.sprite;
+		Assert.Equal("Title", english.name);
 		lang.setLanguage("german");
 		Assert.Equal("german/", lang.resLoadPath);
-		// No German art is shipped: the English sprite is not kept.
-		Assert.Null(play.sprite);
+		// The German art, not the English sprite kept.
+		Assert.Equal("Title", title.sprite.name);
+		Assert.NotSame(english, title.sprite);
+		Assert.Same(Resources.Load<Sprite>("german/Title"), title.sprite);
 	}
 
 	[Fact]
