@@ -106,7 +106,8 @@ public class LanguageAdsTests
 	public void SpriteFollowsTheLanguageFolder()
 	{
 		languageSetup lang = Splash("english");
-		Label("PlayLabel");
+		Host.LoadScene("MENU_BIKEMASTER");
+		Host.Run(0.2f);
 		SpriteRenderer title = Host.Find("Title").GetComponent<SpriteRenderer>();
 		Sprite english = title.sprite;
 		Assert.Equal("Title", english.name);

@@ -149,16 +149,16 @@ public class MultiplayerTests
 	}
 
 	[Theory]
-	[InlineData(true, true, true, false)]
-	[InlineData(true, false, false, true)]
-	public void LevelCheckShowsTheAiOrTheOnlineOpponent(bool multi, bool ai, bool aiShown, bool onlineShown)
+	[InlineData(true, true, false)]
+	[InlineData(false, false, true)]
+	public void LevelCheckShowsTheAiOrTheOnlineOpponent(bool ai, bool aiShown, bool onlineShown)
 	{
 		World.Fresh();
 		Host.LoadScene("Splash");
 		Host.Frame();
-		Menu_BikeMaster.IsMultiPlayer = multi;
+		Menu_BikeMaster.IsMultiPlayer = true;
 		Menu_BikeMaster.Is_Ai = ai;
-		SelectWorld_BM.selectedWorld = multi ? 3 : 2;
+		SelectWorld_BM.selectedWorld = 3;
 		LevelsManager.levelToLoad = 0;
 		Host.LoadScene("Game_Main");
 		Host.Run(0.1f);
