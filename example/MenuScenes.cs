@@ -30,8 +30,10 @@ public static class MenuScenes
 		c.orthographicSize = 5;
 	}
 
-	// A level prefab: ground and, finishX ahead of the start, the finish line.
-	public static GameObject LevelPrefab(string name, float finishX)
+	// A level prefab: ground, a checkpoint halfway, looping scenery and, finishX ahead of the start, the finish line;
+	// padX other than 0 puts a bounce pad there. The stand-in has no gravity, so a bike the pad launches does not
+	// come down: level 1 has its pad behind the start (reversing reaches it), off the way to the finish.
+	public static GameObject LevelPrefab(string name, float finishX, float padX = 0)
 	{
 		GameObject level = Host.Prefab(name);
 		GameObject ground = Make("Ground", level.transform);
@@ -43,7 +45,45 @@ public static class MenuScenes
 		finish.transform.localScale = new Vector3(1, 10, 1);
 		finish.AddComponent<BoxCollider2D>().isTrigger = true;
 		finish.AddComponent<LevelFinishTrigger>();
+		Trigger("Checkpoint", level.transform, finishX / 2).AddComponent<triggercheck>();
+		if (padX != 0)
+		{
+			GameObject pad = Make("BouncePad", level.transform);
+			GameObject body = Make("PadBody", pad.transform);
+			body.transform.position = new Vector3(padX, -0.5f, 0);
+			body.AddComponent<Rigidbody2D>();
+			body.AddComponent<Bounceobj>();
+			Trigger("PadTrigger", pad.transform, padX).AddComponent<Checktriggeraction>();
+		}
+
+		// Scenery: an endless strip of eight pieces, a lift and a swinging jar.
+		LoopTrack loop = Make("LoopTrack", level.transform).AddComponent<LoopTrack>();
+		loop.Objects = new Transform[8];
+		for (int i = 0; i < 8; i++)
+		{
+			loop.Objects[i] = Make("Track" + (i + 1), loop.transform).transform;
+			loop.Objects[i].position = new Vector3(-400f + 160.35f * i, -6, 5);
+		}
+		AnimObject lift = Make("AnimObject", level.transform).AddComponent<AnimObject>();
+		lift.transform.position = new Vector3(finishX / 2, -3, 5);
+		lift._animationType = AnimObject.AnimType.movement;
+		lift.direction = AnimObject.Direction.y;
+		lift.Value = 2;
+		lift._time = 1;
+		RopeJarAnimScript jar = Make("RopeJar", level.transform).AddComponent<RopeJarAnimScript>();
+		jar.transform.position = new Vector3(finishX / 2, 5, 5);
+		jar.axis = "z";
 		return level;
+	}
+
+	// A trigger across the track at x.
+	static GameObject Trigger(string name, Transform level, float x)
+	{
+		GameObject go = Make(name, level);
+		go.transform.position = new Vector3(x, 0, 0);
+		go.transform.localScale = new Vector3(1, 10, 1);
+		go.AddComponent<BoxCollider2D>().isTrigger = true;
+		return go;
 	}
 
 	static void BuildSplash()
@@ -88,7 +128,7 @@ public static class MenuScenes
 		Levls_obj levels = configs.level_container.AddComponent<Levls_obj>();
 		levels.Levelsdata = new GameObject[30];
 		for (int i = 0; i < 30; i++)
-			levels.Levelsdata[i] = LevelPrefab("W1Level" + (i + 1), 40 + 5 * i);
+			levels.Levelsdata[i] = LevelPrefab("W1Level" + (i + 1), 40 + 5 * i, i == 0 ? -10 : 0);
 		levels.MultiPlayerWorldList = new MultiPlayerPackage[3];
 		for (int p = 0; p < 3; p++)
 		{
@@ -110,6 +150,8 @@ public static class MenuScenes
 		exit.menuScriptRef = menu;
 		exit.editorExitPop = Make("ExitPop", exit.transform, false);
 		GameObject title = Make("Title", ui, false);
+		title.AddComponent<SpriteRenderer>();
+		title.AddComponent<setLanguageImg>().imgName = "";
 		menu.titleObjs = new[] { title };
 		menu.objectsType1 = new GameObject[0];
 		menu.objectsType2 = new GameObject[0];
@@ -153,13 +195,25 @@ public static class MenuScenes
 		menu.pagePops = new[] { main.gameObject, world.gameObject, lvl.gameObject, upgrade.gameObject, settings.gameObject, daily.gameObject, menu.userLevelsRef.gameObject, menu.multiplayerWorldSelectRef.gameObject };
 
 		// Buttons of the menu, its pages and popups.
-		Btn("MenuPlayButton", main.transform, main.OpenLevelSelection);
-		Btn("StoreButton", main.transform, menu.OpenStore);
+		Label("play", Btn("MenuPlayButton", main.transform, main.OpenLevelSelection));
+		Label("store", Btn("StoreButton", main.transform, menu.OpenStore));
 		Btn("MoreGamesButton", main.transform, Make("MoreGames", main.transform).AddComponent<Moregamesbtn>().MoreGames);
 		LikeUs_BM like = Page<LikeUs_BM>("LikeUs", ui);
 		like.menuScriptRef = main;
 		like.objectsType1 = like.objectsType2 = like.objectsType3 = new GameObject[0];
 		Btn("LikeUsButton", main.transform, like.Open);
+		// The menu's buttons to pages that have no opener of their own: as a scene's button, they show the
+		// page and, for a full page, hide the menu.
+		Button Opens(string button, Component page, bool full)
+		{
+			return Btn(button, main.transform, () => { main.gameObject.SetActive(!full); page.gameObject.SetActive(true); });
+		}
+		Label("settings", Opens("SettingsButton", settings, true));
+		Opens("DailyChallengeButton", daily, true);
+		Opens("ProfileButton", menu.profileScriptRef, false);
+		Opens("LogInButton", menu.loginScriptRef, false);
+		Opens("DiscountButton", menu.discountRef, false);
+		Opens("MoreRacingGamesButton", menu.moreRacingRef, false);
 		Btn("LikeButton", like.transform, like.LikeUs);
 		Btn("LikeUsBackButton", like.transform, like.OpenMenu);
 		Btn("World1Button", world.transform, () => world.SelectWorld(1));
@@ -169,8 +223,10 @@ public static class MenuScenes
 		Btn("WorldBackButton", world.transform, world.OpenMenu);
 		Btn("UpgradePlayButton", upgrade.transform, upgrade.Play);
 		Btn("UpgradeBackButton", upgrade.transform, upgrade.OpenLvlSelection);
+		Btn("UpgradeVideoButton", upgrade.transform, () => GoogleMobileAdsDemoScript.mee.ShowRewardBasedVideo("bikeUnlock"));
 		Btn("SettingsBackButton", settings.transform, settings.OpenMenu);
 		Btn("DailyChallengeBackButton", daily.transform, daily.OpenMenu);
+		Btn("DailyChallengePlayButton", daily.transform, daily.Play);
 		Btn("StoreCloseButton", menu.storepageScriptRef.transform, menu.storepageScriptRef.Close);
 		Btn("StoreVideoButton", menu.storepageScriptRef.transform, () => GoogleMobileAdsDemoScript.mee.ShowRewardBasedVideo("1000coins"));
 		Btn("RateButton", menu.rateScriptRef.transform, menu.rateScriptRef.RateNow);
@@ -250,13 +306,24 @@ public static class MenuScenes
 		list.aa = new Sprite[6];
 		list.myColor = new Color[20];
 		list.refObj = Make("DownloadedLevelIcon", list.transform, false);
-		list.refObj.AddComponent<Button>();
 		prevDonloaded icon = list.refObj.AddComponent<prevDonloaded>();
+		list.refObj.AddComponent<Button>().onClick.AddListener(icon.PlayLevel);
 		icon.myLvlGui = list.refObj.AddComponent<Image>();
 		icon.downloadlvlcodetext = Txt("Code", list.refObj.transform);
 
 		Make("Ads").AddComponent<GoogleMobileAdsDemoScript>();
 		MultiplayerObjects.AddToMenu(menu);
+	}
+
+	// A button's label in the chosen language: the table's key, the size it is laid out for.
+	static void Label(string key, Button button)
+	{
+		GameObject label = Make(char.ToUpper(key[0]) + key.Substring(1) + "Label", button.transform, false);
+		label.AddComponent<Text>();
+		setLanguageText text = label.AddComponent<setLanguageText>();
+		text.txtAttribute = key;
+		text.txtFontSize = 40;
+		label.SetActive(true);
 	}
 
 	static void BuildLoading()

@@ -67,6 +67,29 @@ public class RideTests
 	}
 
 	[Fact]
+	public void DailyChallengeWinPaysAThousandAndUnlocksNothing()
+	{
+		World.Fresh();
+		int level = (System.DateTime.Now.DayOfYear - 1) % 30 + 1;
+		PlayerPrefs.SetInt("levelsUnlocked_WA", level);
+		Host.LoadScene("Splash");
+		Host.Frame();
+		Host.LoadScene("MENU_BIKEMASTER");
+		Host.Frame();
+		Tap("DailyChallengeButton");
+		Tap("DailyChallengePlayButton");
+		Host.Run(3);
+		Assert.Equal(level, LevelSelection_BikeMaster.SelectedLevel);
+		int coins = StoreManager.GetCoins() + GameController.levelscores[level - 1];
+		Throttle(7);
+		Host.Run(1);
+		Assert.True(Shown("DailyChallengeReward"));
+		Assert.Equal("1000", Text("RewardText"));
+		Assert.Equal(coins + 1000, StoreManager.GetCoins());
+		Assert.Equal(level, PlayerPrefs.GetInt("levelsUnlocked_WA"));
+	}
+
+	[Fact]
 	public void LevelsPastTheTwentyFirstCompleteAndSaveEveryLevelsStars()
 	{
 		Ride(25);
@@ -108,10 +131,9 @@ public class RideTests
 	{
 		Ride(1);
 		GoogleMobileAdsDemoScript.rotationID = 1;
-		Put("SavePoint", 10, true).AddComponent<triggercheck>();
-		Put("Rock", 20, false);
+		Put("Rock", 30, false);
 		Throttle(1.5f);
-		Assert.Equal(new Vector3(10, 0, 0), GameController.savepoint);
+		Assert.Equal(new Vector3(20, 0, 0), GameController.savepoint);
 		Host.Run(2.5f);
 		Assert.True(Shown("WatchVideo"));
 		Assert.False(Shown("LevelFail"));
@@ -122,7 +144,7 @@ public class RideTests
 		Host.Pause();
 		Host.Resume();
 		Host.Run(0.5f);
-		Assert.Equal(new Vector3(10, 0, 0), RBike.obj.transform.parent.position);
+		Assert.Equal(new Vector3(20, 0, 0), RBike.obj.transform.parent.position);
 		Assert.Equal(1f, Time.timeScale);
 		Throttle(2);
 		Assert.True(GameController.isLevelCompleted);
@@ -184,14 +206,7 @@ public class RideTests
 	public void BouncePadLaunchesTheBikeWithoutStoppingTime()
 	{
 		Ride(1);
-		GameObject pad = new GameObject("BouncePad");
-		pad.transform.position = new Vector3(10, 0, 0);
-		new GameObject("Pad").transform.parent = pad.transform;
-		pad.transform.GetChild(0).gameObject.AddComponent<Bounceobj>();
-		GameObject trigger = Put("PadTrigger", 10, true);
-		trigger.AddComponent<Checktriggeraction>();
-		trigger.transform.parent = pad.transform;
-		Throttle(1);
+		Host.Hold(Host.Find("BackwardInput"), 1);
 		Host.Run(1.5f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(RBike.obj.GetComponent<Rigidbody2D>().velocity.y > 0);
