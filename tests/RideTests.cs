@@ -32,17 +32,6 @@ public class RideTests
 	static string Text(string name) { return Host.Find(name).GetComponent<Text>().text; }
 	static void Throttle(float seconds) { Host.Hold(Host.Find("ForwardInput"), seconds); }
 
-	// Into the level: an obstacle at the rider's height, or a trigger across the track.
-	static GameObject Put(string name, float x, bool trigger)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.position = new Vector3(x, trigger ? 0 : 1.6f, 0);
-		go.AddComponent<BoxCollider2D>().isTrigger = trigger;
-		if (trigger)
-			go.transform.localScale = new Vector3(1, 10, 1);
-		return go;
-	}
-
 	[Fact]
 	public void ThrottleDrivesTheBikeToTheFinishAndScoresTheLevel()
 	{
@@ -131,9 +120,12 @@ public class RideTests
 	{
 		Ride(1);
 		GoogleMobileAdsDemoScript.rotationID = 1;
-		Put("Rock", 30, false);
-		Throttle(1.5f);
+		Throttle(0.8f);
 		Assert.Equal(new Vector3(20, 0, 0), GameController.savepoint);
+		// Leaving by the back key's exit fails the level.
+		Tap("PauseButton");
+		Host.Back();
+		Tap("ExitYesButton");
 		Host.Run(2.5f);
 		Assert.True(Shown("WatchVideo"));
 		Assert.False(Shown("LevelFail"));
