@@ -19,8 +19,7 @@ public class EditorTests
 		PlayerPrefs.SetString("lastusername", "Bob");
 		Host.InternetReachable = true;
 		Menu.lvldistance = 1;
-		Host.LoadScene("Splash");
-		Host.Frame();
+		World.Load("Splash");
 		if (scene != null)
 		{
 			Host.LoadScene(scene);
@@ -202,8 +201,7 @@ public class EditorTests
 		World.Fresh();
 		WebServer.Version = "22";
 		WebServer.Serve("levels.example");
-		Host.LoadScene("Splash");
-		Host.Frame();
+		World.Load("Splash");
 		SpinWait.SpinUntil(() => Host.RequestsOut == 0, 15000); // the reply takes real time
 		Host.Frame();
 		Assert.False(Premenu.runWithOutStop);

@@ -13,8 +13,7 @@ public class LanguageAdsTests
 	{
 		World.Fresh();
 		PlayerPrefs.SetString("selectedLanguage", language);
-		Host.LoadScene("Splash");
-		Host.Frame();
+		World.Load("Splash");
 		languageSetup lang = languageSetup.langObj;
 		lang.LanguageFonts = new[] { new Font(), new Font(), new Font() };
 		lang.buttonsFont = new Font();
@@ -46,10 +45,7 @@ public class LanguageAdsTests
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", worldA);
-		Host.LoadScene("Splash");
-		Host.Frame();
-		Host.LoadScene("MENU_BIKEMASTER");
-		Host.Frame();
+		World.Load("Splash", "MENU_BIKEMASTER");
 		// Online: the stand-in answers the connection check on this machine.
 		Host.InternetReachable = true;
 		WebServer.Serve();

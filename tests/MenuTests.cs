@@ -12,10 +12,7 @@ public class MenuTests
 	{
 		World.Fresh();
 		PlayerPrefs.SetInt("levelsUnlocked_WA", worldA);
-		Host.LoadScene("Splash");
-		Host.Frame();
-		Host.LoadScene("MENU_BIKEMASTER");
-		Host.Frame();
+		World.Load("Splash", "MENU_BIKEMASTER");
 	}
 
 	static void Tap(string name) { Host.Tap(Host.Find(name)); }

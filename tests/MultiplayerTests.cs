@@ -13,10 +13,7 @@ public class MultiplayerTests
 		World.Fresh();
 		GameController.savepoint = Vector3.one;
 		SelectMultiPlayerWorld.PayToPlay = new[] { 100, 1000, 5000 };
-		Host.LoadScene("Splash");
-		Host.Frame();
-		Host.LoadScene("MENU_BIKEMASTER");
-		Host.Frame();
+		World.Load("Splash", "MENU_BIKEMASTER");
 		PlayerPrefs.SetInt("totalCoins_BM", coins);
 		Tap("MenuPlayButton");
 		Tap("MultiplayerButton");
@@ -154,8 +151,7 @@ public class MultiplayerTests
 	public void LevelCheckShowsTheAiOrTheOnlineOpponent(bool ai, bool aiShown, bool onlineShown)
 	{
 		World.Fresh();
-		Host.LoadScene("Splash");
-		Host.Frame();
+		World.Load("Splash");
 		Menu_BikeMaster.IsMultiPlayer = true;
 		Menu_BikeMaster.Is_Ai = ai;
 		SelectWorld_BM.selectedWorld = 3;

@@ -13,10 +13,7 @@ public class RideTests
 		PlayerPrefs.SetInt("levelsUnlocked_WA", unlocked);
 		GameController.savepoint = Vector3.one;
 		GameController.levelscores = (int[])GameController.fixedscores.Clone();
-		Host.LoadScene("Splash");
-		Host.Frame();
-		Host.LoadScene("MENU_BIKEMASTER");
-		Host.Frame();
+		World.Load("Splash", "MENU_BIKEMASTER");
 		Tap("MenuPlayButton");
 		Tap("World1Button");
 		Host.Run(1);
@@ -61,10 +58,7 @@ public class RideTests
 		World.Fresh();
 		int level = (System.DateTime.Now.DayOfYear - 1) % 30 + 1;
 		PlayerPrefs.SetInt("levelsUnlocked_WA", level);
-		Host.LoadScene("Splash");
-		Host.Frame();
-		Host.LoadScene("MENU_BIKEMASTER");
-		Host.Frame();
+		World.Load("Splash", "MENU_BIKEMASTER");
 		Tap("DailyChallengeButton");
 		Tap("DailyChallengePlayButton");
 		Host.Run(3);

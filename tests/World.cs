@@ -32,6 +32,16 @@ public static class World
 		Scenes.RegisterAll();
 	}
 
+	/// Loads each scene in turn, as the game goes from one to the next, with a frame in each.
+	public static void Load(params string[] scenes)
+	{
+		foreach (string scene in scenes)
+		{
+			Host.LoadScene(scene);
+			Host.Frame();
+		}
+	}
+
 	// Arrays and lists are copied, so a test's changes to them don't reach the next test.
 	static object Copy(object value)
 	{
