@@ -80,6 +80,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
         {
             return false;
         }
+        finally
+        {
+            client.Dispose();
+        }
     }
 
 	#region Admob

@@ -24,10 +24,10 @@ public class Help : MonoBehaviour {
 		// launches.
 		if ((helpshown == false) && (PlayerPrefs.GetString ("helpshown", "false") == "false")) {
 			DeActivate ();
-			// Help appears after 1 s and the whole object hides at 8 s, after the last fade ends
-			// near 7.7 s (1 + 6.7 + 0.5).
+			// Help appears after 1 s and the whole object hides at 8.5 s, after the last fade ends
+			// at 8.2 s (1 + 6.7 + 0.5).
 			Invoke ("ShowIngameHelp", 1f);
-			Invoke ("FullDeactivate", 8f);
+			Invoke ("FullDeactivate", 8.5f);
 			helpshown = true;
 			PlayerPrefs.SetString ("helpshown", "true");
 		} else {

@@ -26,9 +26,9 @@ public class Levelfail : MonoBehaviour
 		// unlocks input.
 		Invoke("adddelay",gameConfigs.LfAdDelay);
 		Invoke("Enablebg",0.5f);
-		// A new AudioSource is added on every enable, so repeated openings stack sources on this
-		// object.
-		gameObject.AddComponent<AudioSource>();
+		// The AudioSource is added on the first enable only, so repeated openings reuse it.
+		if(GetComponent<AudioSource>()==null)
+			gameObject.AddComponent<AudioSource>();
 		GetComponent<AudioSource>().Play();
 		pauseBtn.SetActive(false);
 		retryReady = false;

@@ -490,7 +490,7 @@ public class RBike : MonoBehaviour
     {
         if (!Isbooster)
         {
-
+            Isbooster = true;
             StartCoroutine(AddBForce());
         }
     }

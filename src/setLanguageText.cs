@@ -111,17 +111,17 @@ public class setLanguageText : MonoBehaviour {
 		
 		}else if(txtFontSize>0 && textFrmXml.Length > englishtextFrmXml.Length)
 		{
-			// Scales by the length ratio, using integer division, plus 5. For example, size 40
-			// with 10 English characters and 20 translated gives 40*10/20 + 5 = 25.
+			// Scales by the length ratio, using integer division, plus 5, never above the set size.
+			// For example, size 40 with 10 English characters and 20 translated gives 40*10/20 + 5 = 25.
 			int newFontSize= ((englishtextFrmXml.Length*txtFontSize)/textFrmXml.Length);
 			if(meshText)
 			{
-				txtmeshRef.fontSize=newFontSize+5;
+				txtmeshRef.fontSize=Mathf.Min(newFontSize+5,txtFontSize);
 				
 			}
 			else
 			{
-				txtRef.fontSize=newFontSize+5;
+				txtRef.fontSize=Mathf.Min(newFontSize+5,txtFontSize);
 			}
 		}
 		else if(txtFontSize > 0 && languageSetup.langObj.selectedLanguageIndex >5)
@@ -137,6 +137,18 @@ public class setLanguageText : MonoBehaviour {
 			else
 			{
 				txtRef.fontSize=newFontSize;
+			}
+		}
+		else if(txtFontSize > 0)
+		{
+			// Otherwise the set size comes back, after a language that changed it.
+			if(meshText)
+			{
+				txtmeshRef.fontSize=txtFontSize;
+			}
+			else
+			{
+				txtRef.fontSize=txtFontSize;
 			}
 		}
 		// An empty translation leaves the text and font unchanged, although the size may already
