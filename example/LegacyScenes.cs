@@ -30,7 +30,7 @@ public static class LegacyScenes
 		main.tag = "MainCamera";
 		Camera mainCam = main.AddComponent<Camera>();
 
-		// The intro camera starts at its first waypoint and loops back to it, where it hands over:
+		// The intro camera starts at its first waypoint and, not looping, hands over at its last:
 		// with radius 0 each waypoint is reached exactly.
 		Transform[] waypoints = new Transform[4];
 		Vector3[] points = { new Vector3(0, 2, -10), new Vector3(3, 2, -10), new Vector3(3, 4, -10), new Vector3(0, 4, -10) };
@@ -41,7 +41,6 @@ public static class LegacyScenes
 		cam2.AddComponent<Camera>();
 		Introcam intro = cam2.AddComponent<Introcam>();
 		intro.waypoints = waypoints;
-		intro.loop = true;
 		intro.waypointRadius = 0;
 
 		Transform controls = Make("Controls", Vector3.zero).transform;

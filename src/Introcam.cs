@@ -81,8 +81,9 @@ public class Introcam : MonoBehaviour {
 		_transform.position = Vector3.MoveTowards(_transform.position, waypoints[targetwaypoint].position, Time.deltaTime * speed);
 		}
 		// Returning to the first waypoint ends the intro, since the index wraps to 0 after the
-		// last point.
-		if (_transform.position == waypoints[0].transform.position || isskiped) {
+		// last point; without loop the intro ends at the last point, where the component disabled
+		// itself.
+		if (_transform.position == waypoints[0].transform.position || isskiped || !this.enabled) {
 			GameObject.FindWithTag("MainCamera").GetComponent<Camera>().enabled= true;
 			GameObject.FindWithTag("Cam2").GetComponent<Camera>().enabled= false;
 			foreach (Transform trans in GameObject.Find("Controls").transform) {

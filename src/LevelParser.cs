@@ -6,6 +6,8 @@ using System.Xml;
 using System.Text;
 using System.Net;
 using System.IO;
+using System.Globalization;
+using System.Security;
 using UnityEngine.UI;
 using ArabicSupport;
 public class LevelParser : MonoBehaviour
@@ -217,11 +219,11 @@ public class LevelParser : MonoBehaviour
             string rot = node.Attributes.GetNamedItem("rotz").Value;
             string sca = node.Attributes.GetNamedItem("scalex").Value;
 
-            // float.Parse uses the device culture, so values saved with "." may not parse where
-            // "," is the decimal mark.
-            GameObject go1 = (GameObject)Instantiate(Resources.Load("OBJECTS/" + name), new Vector3(float.Parse(x), float.Parse(y), 0f), Quaternion.identity);
-            go1.transform.eulerAngles = new Vector3(0f, 0f, float.Parse(rot));
-            go1.transform.localScale = new Vector3(float.Parse(sca), go1.transform.localScale.y, go1.transform.localScale.z);
+            // Numbers are saved and read with "." whatever the device culture, so a level loads the
+            // same everywhere.
+            GameObject go1 = (GameObject)Instantiate(Resources.Load("OBJECTS/" + name), new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), 0f), Quaternion.identity);
+            go1.transform.eulerAngles = new Vector3(0f, 0f, float.Parse(rot, CultureInfo.InvariantCulture));
+            go1.transform.localScale = new Vector3(float.Parse(sca, CultureInfo.InvariantCulture), go1.transform.localScale.y, go1.transform.localScale.z);
             go1.name = name;
             MainView.allobjs.Add(go1);
             if (prevCreated.lvledit)
@@ -334,7 +336,7 @@ public class LevelParser : MonoBehaviour
         
         LevelEditorController.instance.ShowPublish(_FileName + string.Empty);
 
-        if (!PlayerPrefs.GetString("createulevels").Contains(_FileName))
+        if (!("_" + PlayerPrefs.GetString("createulevels") + "_").Contains("_" + _FileName + "_"))
         {
             print("saved level in local database=" + PlayerPrefs.GetString("createulevels"));
             if (PlayerPrefs.GetString("createulevels").Length < 2)
@@ -362,7 +364,7 @@ public class LevelParser : MonoBehaviour
     void localSaveFun()
     {
         PlayerPrefs.SetString(_FileName, XmlizedString);
-        if (!PlayerPrefs.GetString("createulevels").Contains(_FileName))
+        if (!("_" + PlayerPrefs.GetString("createulevels") + "_").Contains("_" + _FileName + "_"))
         {
             print("saved prev level in local database=" + PlayerPrefs.GetString("createulevels"));
             if (PlayerPrefs.GetString("createulevels").Length < 2)
@@ -393,11 +395,11 @@ public class LevelParser : MonoBehaviour
     }
     string getallobj_str() //converts all objs into string
     {
-        // Values go in unescaped between single quotes, so a user name with "'" or "<" gives XML
-        // that will not load.
+        // Values go between single quotes; the user name is escaped, so a "'" or "<" in it still
+        // gives XML that loads.
         string Level_skyandlastcameradistancefromzero = "<levels skyno='" + Menu.skyboxnumber + "_" + Menu.lvldistance + "' levelcode='" + _FileName
             + 
-            "' levelname='" +PlayerPrefs.GetString(PlayerPrefManager.Last_UserName)+
+            "' levelname='" +SecurityElement.Escape(PlayerPrefs.GetString(PlayerPrefManager.Last_UserName))+
             "'>";
         print("getAllObjs=" + MainView.allobjs + "_" + MainView.allobjs.Count);
         // Destroyed objects compare as null in Unity and are skipped.
@@ -407,10 +409,10 @@ public class LevelParser : MonoBehaviour
             {
                 Level_skyandlastcameradistancefromzero = Level_skyandlastcameradistancefromzero + "<el name='"
                  + go.name + "' xx='"
-                 + go.transform.position.x + "' yy='"
-                 + go.transform.position.y + "' rotz='"
-                 + go.transform.eulerAngles.z + "' scalex='"
-                 + go.transform.localScale.x +
+                 + go.transform.position.x.ToString(CultureInfo.InvariantCulture) + "' yy='"
+                 + go.transform.position.y.ToString(CultureInfo.InvariantCulture) + "' rotz='"
+                 + go.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture) + "' scalex='"
+                 + go.transform.localScale.x.ToString(CultureInfo.InvariantCulture) +
                  "' />";
             }
         }
@@ -442,7 +444,7 @@ public class LevelParser : MonoBehaviour
         {
             sec -= Time.deltaTime;
             // Minutes drop when seconds reach floor 0; at min 0 an hour is taken and minutes reset
-            // to 60.
+            // to 60, until the last hour runs out.
             if (Mathf.Floor(sec) == 0 && min != 0)
             {
                 sec = 60;
@@ -451,7 +453,7 @@ public class LevelParser : MonoBehaviour
             if (min == 0)
             {
                 hou = hou - 1;
-                if (hou <= 0)
+                if (hou < 0)
                 {
                     hou = 0;
                 }

@@ -63,6 +63,7 @@ public class Leveltarget : MonoBehaviour
 		count=0;
 		GetComponent<AudioSource>().Play();
 		Timetoassign=Targettime;
+		countDownSeconds=Targettime;
 		Scoretoassign=Score;
 		ispaused=false;
 		pausetex=Resources.Load("Pause") as Texture2D;
@@ -226,6 +227,8 @@ public class Leveltarget : MonoBehaviour
 		//Continue after pause
 		if(GameObject.Find("Pausecontinue").GetComponent<GUITexture>().GetScreenRect().Contains(pos))
 		{
+			// A continue within the first second cancels the deferred Pause.
+			CancelInvoke("Pause");
 			Time.timeScale=1f;
 			ispaused=false;
 			// The pause background is stretched to full screen before it fades out.

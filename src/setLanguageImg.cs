@@ -26,8 +26,10 @@ public class setLanguageImg : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		// Subscribed only while enabled, so the sprite reloads when the language changes.
+		// Subscribed only while enabled, so the sprite reloads when the language changes; a change
+		// made while disabled is picked up here.
 		languageSetup.languageSetupEvent+=languageSetupEventHandler;
+		setImage();
 	}
 	
 	void OnDisable()

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Xml;
 using PlayFab;
 using UnityEngine;
 using Xunit;
@@ -109,23 +111,37 @@ public class EditorTests
 	[Fact]
 	public void ACreatedLevelOpensForEditingAndIsSavedOver()
 	{
-		Open("MENU_BIKEMASTER");
-		PlayerPrefs.SetString("createulevels", "bob123#2");
-		PlayerPrefs.SetString("bob123#2", BobLevel.Replace("xx='0'", "xx='3'"));
-		PlayerPrefManager.setIntVal(PlayerPrefManager.Levels_created, 2);
-		Host.Find("CreatedLevels").GetComponent<CreatedLevels_BM>().Open();
-		Host.Tap(Host.Find("Created0"));
-		Host.Run(3f);
-		Assert.Equal("LevelEditor", Application.loadedLevelName);
-		GameObject pipe = Assert.Single(MainView.allobjs);
-		Assert.Equal(new Vector3(3, 0, 0), pipe.transform.position);
-		Assert.Contains(pipe, RTController.InventortList);
+		// On a device whose decimal mark is ",", by a player whose name holds "'" and "<".
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Open("MENU_BIKEMASTER");
+			PlayerPrefs.SetString("lastusername", "Bob's <bike>");
+			PlayerPrefs.SetString("createulevels", "bob123#2");
+			PlayerPrefs.SetString("bob123#2", BobLevel.Replace("xx='0'", "xx='3.5'"));
+			PlayerPrefManager.setIntVal(PlayerPrefManager.Levels_created, 2);
+			Host.Find("CreatedLevels").GetComponent<CreatedLevels_BM>().Open();
+			Host.Tap(Host.Find("Created0"));
+			Host.Run(3f);
+			Assert.Equal("LevelEditor", Application.loadedLevelName);
+			GameObject pipe = Assert.Single(MainView.allobjs);
+			Assert.Equal(new Vector3(3.5f, 0, 0), pipe.transform.position);
+			Assert.Contains(pipe, RTController.InventortList);
 
-		Host.Tap(Host.Find("RideButton"));
-		Throttle();
-		Assert.Equal("bob123#2", PlayerPrefs.GetString("createulevels"));
-		Assert.Contains("xx='3'", PlayerPrefs.GetString("bob123#2"));
-		Assert.Equal(2, PlayerPrefManager.getIntVal(PlayerPrefManager.Levels_created));
+			Host.Tap(Host.Find("RideButton"));
+			Throttle();
+			Assert.Equal("bob123#2", PlayerPrefs.GetString("createulevels"));
+			XmlDocument saved = new XmlDocument();
+			saved.LoadXml(PlayerPrefs.GetString("bob123#2"));
+			Assert.Equal("Bob's <bike>", saved.DocumentElement.GetAttribute("levelname"));
+			Assert.Equal("3.5", ((XmlElement)saved.DocumentElement.FirstChild).GetAttribute("xx"));
+			Assert.Equal(2, PlayerPrefManager.getIntVal(PlayerPrefManager.Levels_created));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
@@ -157,6 +173,14 @@ public class EditorTests
 		Assert.Equal("Amy", PlayerPrefs.GetString("amy123#1uname"));
 		Assert.Equal("0_amy123#1", PlayerPrefs.GetString("iplayedtheselevels"));
 		Assert.Equal("0_amy123#1", Backend("bob123", "iplayedtheselevels"));
+
+		// Ridden to the finish: the score shown is the score added to the stored total.
+		PlayerPrefs.SetInt("totalScore_BM", 5000);
+		Throttle();
+		int score = int.Parse(Host.Find("ScoreText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.InRange(score, 100, 499);
+		Assert.Equal(5000 + score, PlayerPrefs.GetInt("totalScore_BM"));
+		Assert.Equal((5000 + score).ToString(), Host.Find("TotalText").GetComponent<UnityEngine.UI.Text>().text);
 	}
 
 	[Fact]

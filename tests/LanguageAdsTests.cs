@@ -115,6 +115,11 @@ public class LanguageAdsTests
 		Assert.Equal("Title", title.sprite.name);
 		Assert.NotSame(english, title.sprite);
 		Assert.Same(Resources.Load<Sprite>("german/Title"), title.sprite);
+		// A change made while the title is hidden shows when it comes back.
+		title.gameObject.SetActive(false);
+		lang.setLanguage("english");
+		title.gameObject.SetActive(true);
+		Assert.Same(english, title.sprite);
 	}
 
 	[Fact]

@@ -22,14 +22,14 @@ public class LegacyTests
 	}
 
 	[Fact]
-	public void TimerShowsTimeSinceStartAndContinueResumes()
+	public void TimerCountsDownFromTheTargetTimeAndContinueResumes()
 	{
 		World.Fresh();
 		Level1(true);
 		Host.Run(75.4f);
 		string shown = (string)typeof(Leveltarget).GetField("text", BindingFlags.Instance | BindingFlags.NonPublic)
 			.GetValue(Host.Find("Leveltarget").GetComponent<Leveltarget>());
-		Assert.Equal("01:15", shown);
+		Assert.Equal("00:45", shown);
 
 		Host.Press(new Vector2(1240, 675));
 		Host.Run(1.2f);
@@ -38,6 +38,14 @@ public class LegacyTests
 		Assert.Equal(0f, AudioListener.volume);
 		Host.Press(Centre("Pausecontinue"));
 		Assert.False(Leveltarget.ispaused);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, AudioListener.volume);
+
+		// A continue within the first second of the pause: the deferred pause does not come.
+		Host.Press(new Vector2(1240, 675));
+		Host.Run(0.8f);
+		Host.Press(Centre("Pausecontinue"));
+		Host.Run(0.5f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1f, AudioListener.volume);
 	}
@@ -53,6 +61,19 @@ public class LegacyTests
 		Host.Press(Centre("Pausecontinue"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0f, AudioListener.volume);
+	}
+
+	[Fact]
+	public void IntroWithoutLoopHandsOverAtItsLastWaypoint()
+	{
+		World.Fresh();
+		Level1(false);
+		Host.Run(3.9f);
+		Assert.False(Introcam.nowstart);
+		Host.Run(0.2f);
+		Assert.True(Host.Find("Main Camera").GetComponent<Camera>().enabled);
+		Assert.False(Host.Find("Cam2").GetComponent<Camera>().enabled);
+		Assert.True(Introcam.nowstart);
 	}
 
 	[Fact]

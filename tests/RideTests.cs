@@ -70,6 +70,12 @@ public class RideTests
 		Assert.Equal("1000", Text("RewardText"));
 		Assert.Equal(coins + 1000, StoreManager.GetCoins());
 		Assert.Equal(level, PlayerPrefs.GetInt("levelsUnlocked_WA"));
+
+		// The countdown's last hour: its minutes run on to the end.
+		foreach (var (field, value) in new (string, object)[] { ("hou", 1), ("min", 1), ("sec", 1.5f) })
+			typeof(LevelParser).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(LevelParser.mee, value);
+		Host.Run(1);
+		Assert.Equal("0:60:59", LevelParser.displaytimer.text);
 	}
 
 	[Fact]

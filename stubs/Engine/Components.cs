@@ -66,6 +66,8 @@ namespace UnityEngine
 		/// Calls the named method after time seconds of scaled time, also on an inactive object.
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, time, -1f)); }
 
+		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(inv => inv.target == this && inv.method == methodName); }
+
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.invokes.Add(new Engine.Invocation(this, methodName, time, repeatRate));
