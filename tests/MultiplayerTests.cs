@@ -130,7 +130,16 @@ public class MultiplayerTests
 		Host.Run(3);
 		Assert.False(GameController.isLevelCompleted);
 		Assert.Equal(300, StoreManager.GetCoins());
-		other.Disconnect();
+		// The second result page, then the opponent leaves: home is taken once.
+		other.SendPlayerStatus(true);
+		Host.Frame();
+		Assert.Equal("Lost", Text("PlayerResult"));
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		try { other.Disconnect(); Host.Frame(); }
+		finally { System.Console.SetOut(console); }
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "loading MENU_BIKEMASTER"));
 	}
 
 	[Fact]
