@@ -1,6 +1,4 @@
-using System;
 using System.Globalization;
-using System.IO;
 using System.Threading;
 using System.Xml;
 using PlayFab;
@@ -187,19 +185,12 @@ public class EditorTests
 	public void AnUnknownCodeShowsInvalidCode()
 	{
 		Open(null);
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
+		string log = World.Log(() =>
 		{
 			LevelParser.mee.getLevelDataAt("nobody#9", false);
 			Host.Run(3f);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Toast: Invalid Code", log.ToString());
+		});
+		Assert.Contains("Toast: Invalid Code", log);
 		Assert.Equal("Splash", Application.loadedLevelName);
 		Assert.False(LevelParser.mee.loadingscreen.activeSelf);
 	}

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -58,16 +57,6 @@ public class LanguageAdsTests
 	{
 		Host.Pause();
 		Host.Resume();
-	}
-
-	static string Log(Action run)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
 	}
 
 	[Fact]
@@ -157,7 +146,7 @@ public class LanguageAdsTests
 		Host.InternetReachable = false;
 		Advertisement.NoVideo = true;
 		int coins = StoreManager.GetCoins();
-		Assert.Contains("Toast: Check your Internet!", Log(() => ads.ShowRewardBasedVideo("1000coins")));
+		Assert.Contains("Toast: Check your Internet!", World.Log(() => ads.ShowRewardBasedVideo("1000coins")));
 		Assert.False(GoogleMobileAdsDemoScript.IwantVideoNow);
 		Host.Run(0.2f);
 		BackFromVideo();
@@ -171,7 +160,7 @@ public class LanguageAdsTests
 		GoogleMobileAdsDemoScript ads = Menu();
 		Advertisement.NoVideo = true;
 		int coins = StoreManager.GetCoins();
-		Assert.Contains("Toast: Video Not Ready yet", Log(() => ads.ShowRewardBasedVideo("1000coins")));
+		Assert.Contains("Toast: Video Not Ready yet", World.Log(() => ads.ShowRewardBasedVideo("1000coins")));
 		Host.Run(0.2f);
 		Assert.Empty(Advertisement.Shown);
 		Advertisement.NoVideo = false;

@@ -134,12 +134,8 @@ public class MultiplayerTests
 		other.SendPlayerStatus(true);
 		Host.Frame();
 		Assert.Equal("Lost", Text("PlayerResult"));
-		System.IO.TextWriter console = System.Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		try { other.Disconnect(); Host.Frame(); }
-		finally { System.Console.SetOut(console); }
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "loading MENU_BIKEMASTER"));
+		string log = World.Log(() => { other.Disconnect(); Host.Frame(); });
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "loading MENU_BIKEMASTER"));
 	}
 
 	[Fact]

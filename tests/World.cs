@@ -42,6 +42,17 @@ public static class World
 		}
 	}
 
+	/// What the game logs while run runs.
+	public static string Log(Action run)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { run(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	// Arrays and lists are copied, so a test's changes to them don't reach the next test.
 	static object Copy(object value)
 	{
