@@ -263,7 +263,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.done);
 			foreach (Invocation inv in invokes.ToArray())
 			{
-				while (inv.due <= Time.now + 1e-6 && !inv.target.destroyed)
+				while (inv.due <= Time.now + 1e-6 && !inv.target.destroyed && invokes.Contains(inv))
 				{
 					if (inv.rate > 0f)
 						inv.due += inv.rate;
